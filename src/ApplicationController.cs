@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using Microsoft.Practices.Unity;
+using Unity; using Unity.Lifetime;
 using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs.DriverUpdate;

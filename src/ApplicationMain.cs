@@ -8,7 +8,7 @@ using System.IO;
 using System.Reflection;
 using System.ServiceModel;
 using Microsoft.Win32;
-using Microsoft.Practices.Unity;
+using Unity; using Unity.Lifetime;
 
 using Agilent.TMFramework.Connectivity.Common.ApplicationUtilities;
 

@@ -2,29 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Agilent.TMFramework.ApplicationUtilities;
-using Agilent.TMFramework.ApplicationUtilities.AceTaskGuideView;
-using Agilent.TMFramework.ApplicationUtilities.Privileges;
-using Agilent.TMFramework.ApplicationUtilities.UserInterface;
-using Agilent.TMFramework.Connectivity.AceEventViewerView;
-using Agilent.TMFramework.Connectivity.AceExecutableView;
-using Agilent.TMFramework.Connectivity.Explorer;
-using Agilent.TMFramework.Connectivity.InstrumentExplorerView;
-using Agilent.TMFramework.InstrumentIO;
-using Agilent.TMFramework.InternalUtils;
-using Agilent.TMFramework.Ioe.Core.Null;
-using Agilent.TMFramework.Ioe.Visa.Agilent.AverageFinder;
-using Agilent.TMFramework.Ioe.Visa.Agilent.AverageFinder64;
-using Agilent.TMFramework.Ioe.Visa.Tallalor;
-using Agilent.TMFramework.Connectivity.Explorer.DocumentationSelectors;
-using Agilent.TMFramework.Connectivity.Explorer.ViewModules;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs.IolsVersionUpdate;
-using Agilent.TMFramework.Connectivity.Explorer.PartnerServices;
 using System.Text;
-using Agilent.PartnerServices.DriverCatalog;
 using System.ServiceModel;
-using Agilent.TMFramework.Ioe.Visa.Agilent;
 using System.Security.Principal;
 using Agilent.TMFramework.InternalUtils.WinForms;
 namespace Agilent.TMFramework.Connectivity
@@ -1277,7 +1258,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
             	// VISA is installed. A count of 1 uses the singular template, and any higher count
             	// uses the plural one. For example, 3 installed gives the plural template
             	// formatted with 3.
-            	int number = TallalorVisaCMBase.InstalledVisaCount;
+            	int number = AgtVisaCMBase.InstalledVisaCount;
 				if (number > 0)
 				{
 					string visa64Template = string.Empty;
@@ -1754,7 +1735,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
         m_helpManualsE5810GuideMenuItem.Visible = m_controller.IsAgilentE5810GuidePresent();
         m_helpManualsIOLibReadMeMenuItem.Visible = m_controller.IsIoLibrariesReadmePresent();
         m_helpManualsSuiteHelpMenuItem.Visible = m_controller.IsAceHelpFilePresent();
-        m_helpManualsTallalor488HelpMenuItem.Visible = m_controller.IsTallalor488HelpFilePresent();
+        m_helpManualsTallalor488HelpMenuItem.Visible = m_controller.IsAgt488HelpFilePresent();
         m_helpManualsVISACOMHelpMenuItem.Visible = m_controller.IsVisaComHelpFilePresent();
         m_helpManualsLxiDocumentationMenuItem.Visible = m_controller.IsLXIEventTimingHelpPresent();
         m_helpManualsSiclDocumentationMenuItem.Visible = m_controller.IsSiclHelpFilePresent();

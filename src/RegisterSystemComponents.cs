@@ -1,6 +1,6 @@
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs.DriverUpdate;
-using Microsoft.Practices.Unity;
+using Unity; using Unity.Lifetime;
 
 namespace Agilent.TMFramework.Connectivity
 {
