@@ -1,7 +1,6 @@
 using System;
 using System.Configuration;
 using System.IO;
-using System.Windows.Forms;
 
 namespace Agilent.TMFramework.Connectivity
 {
@@ -32,7 +31,7 @@ namespace Agilent.TMFramework.Connectivity
 		{
 			string root = Environment.GetEnvironmentVariable(variable);
 			if (string.IsNullOrEmpty(root)) root = ConfigurationManager.AppSettings[setting] ?? string.Empty;
-			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), root));
+			return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, root));
 		}
 		// tools
 		public static string InteractiveIo { get { return InInstallFolder("bin/InteractiveIO.exe"); } }

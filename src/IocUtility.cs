@@ -124,6 +124,34 @@ namespace Agilent.TMFramework.Connectivity
 			statusInfo = string.Empty;
 			return AgilentVisaStatus.NotInstalled;
 		}
+		/// <summary>
+		/// The interfaces of this computer, each as "NAME TYPE", e.g. "GPIB0 GPIB".
+		/// </summary>
+		public static string[] FindInterfaces()
+		{
+			return new string[0];
+		}
+		/// <summary>
+		/// The VISA addresses of the devices on an interface.
+		/// </summary>
+		public static string[] FindResources(string interfaceName)
+		{
+			return new string[0];
+		}
+		/// <summary>
+		/// Sends a command to a device and returns its answer; null when nothing answers.
+		/// </summary>
+		public static string Query(string visaAddress, string command)
+		{
+			return null;
+		}
+		/// <summary>
+		/// The VISA addresses of the LAN instruments announcing themselves (mDNS) now.
+		/// </summary>
+		public static string[] AnnouncedLanInstruments()
+		{
+			return new string[0];
+		}
 		public static bool Agilent488EnableState { get; set; }
 		public static string EnableGpib32Name { get { return "gpib-32.dll"; } }
 		public static string DisableGpib32Name { get { return "gpib-32.dll.disabled"; } }
