@@ -2350,12 +2350,14 @@ public class ApplicationWindow : System.Windows.Forms.Form
 
 
     /// <summary>
-    /// The close is always cancelled here. Exit is handed to the subscribers, and the window
-    /// settings are saved, so whether and how the window really goes away is up to the event's
-    /// subscribers.
+    /// The first close is cancelled here. Exit is handed to the subscribers, and the window
+    /// settings are saved. The subscribers end the program with Application.Exit, which closes
+    /// the window again; that close is let through.
     /// </summary>
     private void ApplicationWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
     {
+        if (m_exitRaised) return;
+        m_exitRaised = true;
         // SendApplicationEvent is invoked directly here, while the other raisers go through
         // OnApplicationEvent.
         SendApplicationEvent(this, new ApplicationEventArgs(ApplicationEventType.Exit, null));
@@ -2663,6 +2665,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
     private Control m_activeGuideView;
     private Control m_activeOperationalView;
     private bool m_refreshTimerBusy;
+    private bool m_exitRaised;
     private AgilentVisaStatus m_visaStatus;
     private System.ServiceModel.ServiceHost m_serviceHost;
 
