@@ -803,7 +803,7 @@ namespace Agilent.TMFramework.Connectivity
 		{
 			if (File.Exists(IoPaths.IoControl))
 			{
-				if (param.Equals("h"))
+				if (param.Equals("-h"))
 				{
 					if (m_applicationWindow.VxiResourceManagerVisible)
 					{
@@ -851,7 +851,7 @@ namespace Agilent.TMFramework.Connectivity
 				if (!success)
 				{
                     string caption = ResMgr.GetString("DialogTitle_ConnectionExpert");
-                    string openMsg = ResMgr.GetString("DialogMessage_FailedToShowProgrammingSamples");
+                    string openMsg = string.Format(ResMgr.GetString("DialogMessage_FailedToShowProgrammingSamples"), IoPaths.ProgrammingSamplesBasePath);
 					MessageBox.Show(openMsg, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}

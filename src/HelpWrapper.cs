@@ -29,7 +29,8 @@ namespace Agilent.TMFramework.Connectivity
 			string viewer = IoPaths.InInstallFolder(ConfigurationManager.AppSettings["ApplicationUtilities.HelpViewer"]);
 			string arguments = string.Format("\"{0}\" {1}", helpFilePath, navigator);
 			if (!string.IsNullOrEmpty(param)) arguments += string.Format(" \"{0}\"", param);
-			m_viewers.Add(Process.Start(viewer, arguments));
+			Process process = Process.Start(viewer, arguments);
+			if (process != null) m_viewers.Add(process);
 		}
 		public void CloseAll()
 		{

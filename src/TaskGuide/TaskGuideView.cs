@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Agilent.TMFramework.Connectivity.TaskGuide.Forms
@@ -14,11 +15,17 @@ namespace Agilent.TMFramework.Connectivity.TaskGuide.Forms
 		public TaskGuideView(ApplicationServices services)
 		{
 			m_title.Dock = DockStyle.Top;
+			m_title.Font = new Font(Font, FontStyle.Bold);
 			m_tasks.Dock = DockStyle.Fill;
 			m_tasks.FlowDirection = FlowDirection.TopDown;
+			m_tasks.WrapContents = false;
+			m_tasks.AutoScroll = true;
 			Controls.Add(m_tasks);
 			Controls.Add(m_title);
 		}
+		/// <summary>
+		/// Gives the view its controller; the tasks are shown in the given view.
+		/// </summary>
 		public void AddPages(TaskGuideView view)
 		{
 			m_controller = new TaskGuideController(view);
