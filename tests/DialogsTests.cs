@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Agilent.TMFramework.ApplicationBase.Datatypes;
+using Agilent.TMFramework.Connectivity;
+using Agilent.TMFramework.Connectivity.Explorer.Dialogs.DriverUpdate;
+using Agilent.TMFramework.Connectivity.Explorer.Dialogs.IolsVersionUpdate;
+using Agilent.TMFramework.Connectivity.TaskGuide.Forms;
+using Xunit;
+
+namespace Ace.Tests
+{
+	/// <summary>
+	/// The task guide, the dialogs' own logic and the options the dialogs store.
+	/// </summary>
+	[Collection("ace.exe")]
+	public class DialogsTests
+	{
+		private static ApplicationServices Services()
+		{
+			ApplicationServices services = new ApplicationServices();
+			services.SettingsManager.InitializeSettings();
+			return services;
+		}
+
+		[Fact]
+		public void TaskGuideLinksOfAnInterfaceRaiseTheirTasksForTheNode()
+		{
+			TaskGuideView view = new TaskGuideView(Services());
+			view.AddPages(view);
+			TaskGuideController controller = (TaskGuideController)view.ViewController;
+			List<ApplicationEventArgs> raised = new List<ApplicationEventArgs>();
+			controller.SendApplicationEvent += (s, e) => raised.Add(e);
+			IxTreeNode node = new IxTreeNode(new IocInterface("GPIB0", "GPIB", "System"));
+			MethodInfo click = typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance);
+
+			controller.UpdateExplorerContext(node, true);
+			foreach (LinkLabel link in view.Tasks.Controls)
+			{
+				click.Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+			}
+			Assert.Equal(new[] { ApplicationEventType.AddInstrument, ApplicationEventType.ModifyInterface, ApplicationEventType.DiscoverResource },
+				raised.Select(e => e.EventType).ToArray());
+			Assert.All(raised, e => Assert.Same(node, e.EventPayload));
+
+			controller.UpdateExplorerContext(node, false);
+			Assert.DoesNotContain(view.Tasks.Controls.Cast<LinkLabel>(), l => (ApplicationEventType)l.Tag == ApplicationEventType.AddInstrument);
+			controller.UpdateExplorerContext(null, true);
+			Assert.Empty(view.Tasks.Controls);
+		}
+
+		[Fact]
+		public void UpdateCheckComparesVersionsAndIsDueOnlyAfterTheInterval()
+		{
+			ApplicationServices services = Services();
+			IolsVersionUpdateController update = new IolsVersionUpdateController(null, services);
+			services.SettingsManager.UserSettings.SetValue(IolsVersionUpdateController.LastCheckSetting, DateTime.Now.AddDays(-8).ToString("o"));
+			Assert.True(update.IsTimeForUpdateCheck());
+
+			update.InstalledVersion = "18.1.0";
+			update.GetUpdateInformation();
+			Assert.Equal(VersionUpdateStatus.UpdateAvailable, update.Status);
+			Assert.False(update.IsTimeForUpdateCheck());
+			update.InstalledVersion = update.AvailableVersion;
+			update.GetUpdateInformation();
+			Assert.Equal(VersionUpdateStatus.NoUpdate, update.Status);
+			Assert.True(IolsVersionUpdateController.CompareVersions("18.10", "18.9.5") > 0);
+		}
+
+		[Fact]
+		public void UpdateCheckWithoutTheServiceIsUnavailable()
+		{
+			string installPath = Environment.GetEnvironmentVariable("ACE_INSTALL_PATH");
+			Environment.SetEnvironmentVariable("ACE_INSTALL_PATH", Path.GetTempPath());
+			try
+			{
+				IolsVersionUpdateController update = new IolsVersionUpdateController(null, Services());
+				update.InstalledVersion = "1.0";
+				update.GetUpdateInformation();
+				Assert.Equal(VersionUpdateStatus.Unavailable, update.Status);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("ACE_INSTALL_PATH", installPath);
+			}
+		}
+
+		[Fact]
+		public void DriverUpdateListsTheCatalogsDriversForTheModel()
+		{
+			using (DriverUpdateDialog dialog = new DriverUpdateDialog(Services()))
+			{
+				dialog.InitialInstrumentModel("34401a");
+				ListBox drivers = dialog.Controls.OfType<ListBox>().Single();
+				Assert.Equal(2, drivers.Items.Count);
+				Assert.StartsWith("34401A IVI-COM/IVI-C driver", (string)drivers.Items[0]);
+				dialog.InitialInstrumentModel("NOSUCH");
+				Assert.Empty(drivers.Items);
+			}
+		}
+
+		[Fact]
+		public void InstallInformationIsTheFileOrUnavailable()
+		{
+			MethodInfo read = typeof(ApplicationController).GetMethod("GetInstallationInformation", BindingFlags.NonPublic | BindingFlags.Static);
+			string text = (string)read.Invoke(null, null);
+			Assert.Contains("Copyright \u00a9 2003", text);
+
+			string dataPath = Environment.GetEnvironmentVariable("ACE_DATA_PATH");
+			Environment.SetEnvironmentVariable("ACE_DATA_PATH", Path.GetTempPath());
+			try
+			{
+				Assert.Equal("Unavailable" + Environment.NewLine, (string)read.Invoke(null, null));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("ACE_DATA_PATH", dataPath);
+			}
+		}
+
+		[Fact]
+		public void VisaOptionsAreStoredInTheRegistryAndReadBack()
+		{
+			LoggingValue logging = VisaOption.Logging;
+			bool lockWait = VisaOption.DefaultLockWait;
+			try
+			{
+				VisaOption.Logging = LoggingValue.EventlogViewer;
+				VisaOption.DefaultLockWait = !lockWait;
+				Assert.Equal((int)LoggingValue.EventlogViewer, IoRegistry.ReadValue(VisaOption.LoggingValueName, null));
+				Assert.Equal(LoggingValue.EventlogViewer, VisaOption.Logging);
+				Assert.Equal(!lockWait, VisaOption.DefaultLockWait);
+			}
+			finally
+			{
+				VisaOption.Logging = logging;
+				VisaOption.DefaultLockWait = lockWait;
+			}
+		}
+	}
+}
