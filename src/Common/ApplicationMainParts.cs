@@ -29,10 +29,6 @@ namespace Agilent.TMFramework.Connectivity.Common.ApplicationUtilities
 		}
 	}
 
-	public class CommandLineHelpDialog : Form
-	{
-	}
-
 	public static class AgDebugSettings
 	{
 		public static int GetAttributeValueInt(string element, string attribute, int defaultValue)
