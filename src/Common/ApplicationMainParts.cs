@@ -29,11 +29,32 @@ namespace Agilent.TMFramework.Connectivity.Common.ApplicationUtilities
 		}
 	}
 
+	/// <summary>
+	/// The debug settings file AgDebugSettings.xml in the data folder, e.g.
+	/// &lt;DebugSettings&gt;&lt;mDNSMonitor LoggingEnabled="1"/&gt;&lt;/DebugSettings&gt;.
+	/// </summary>
 	public static class AgDebugSettings
 	{
+		public const string FileName = "AgDebugSettings.xml";
+
+		/// <summary>
+		/// The attribute of the first element of that name, or the default when the file, the
+		/// element or a whole number there is missing.
+		/// </summary>
 		public static int GetAttributeValueInt(string element, string attribute, int defaultValue)
 		{
-			return defaultValue;
+			int value;
+			try
+			{
+				System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+				document.Load(System.IO.Path.Combine(IoPaths.IoLogPath, FileName));
+				System.Xml.XmlElement found = document.GetElementsByTagName(element)[0] as System.Xml.XmlElement;
+				return found != null && int.TryParse(found.GetAttribute(attribute), out value) ? value : defaultValue;
+			}
+			catch (System.Exception)
+			{
+				return defaultValue;
+			}
 		}
 	}
 
@@ -54,34 +75,6 @@ namespace Agilent.TMFramework.Connectivity.Common.ApplicationUtilities
 			{
 				IoLog.Error(exception.ToString(), "SystemRebooter.RebootNow");
 			}
-		}
-	}
-}
-
-namespace Agilent.TMFramework.Connectivity
-{
-	public static class mDNSDiscoveryLog
-	{
-		public static bool LoggingEnabled { get; set; }
-	}
-
-	public static class mDNSMonitor
-	{
-		public static void StartMonitoring()
-		{
-		}
-		public static void StopMonitoring()
-		{
-		}
-	}
-
-	public static class IocDiscoveryManager
-	{
-		public static void AutoConfiguration(ApplicationServices services, bool writeConfiguration)
-		{
-		}
-		public static void RemoveConfiguration(ApplicationServices services)
-		{
 		}
 	}
 }
