@@ -1,3 +1,4 @@
+using System.ServiceModel;
 using System.Windows.Forms;
 
 namespace Agilent.TMFramework.Connectivity
@@ -42,6 +43,23 @@ namespace Agilent.TMFramework.Connectivity
 		void StopRemoteIoServer();
 		void UpdateRemotelySharedState();
 		void ShowWebPageForNode(IxTreeNode node);
+	}
+
+	/// <summary>
+	/// The API service: the controller's members that take and return plain values, offered to
+	/// programs on this computer while the window is open.
+	/// </summary>
+	[ServiceContract]
+	public interface IIocExplorerService
+	{
+		[OperationContract]
+		bool IsVxiPresent();
+		[OperationContract]
+		bool IsRemoteIoServerRunning();
+		[OperationContract]
+		bool IsRebootActionNeeded();
+		[OperationContract]
+		void SaveAll();
 	}
 
 	/// <summary>

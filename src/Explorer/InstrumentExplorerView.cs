@@ -1,11 +1,12 @@
+using System;
 using System.Windows.Forms;
 
 namespace Agilent.TMFramework.Connectivity
 {
 	/// <summary>
 	/// The explorer pane: the configuration tree above the selected element's properties. A
-	/// selection change raises UpdateExplorerContext with the node, and a node's context menu
-	/// raises SendContextMenuEvent before it shows.
+	/// selection raises UpdateExplorerContext with the node and ShowIocElementPropertiesView with
+	/// its element; a right click raises SendContextMenuEvent with the node before its menu shows.
 	/// </summary>
 	public class InstrumentExplorerView : UserControl, IInstrumentExplorerView
 	{
@@ -28,12 +29,13 @@ namespace Agilent.TMFramework.Connectivity
 			m_treeView.AfterSelect += new TreeViewEventHandler(TreeView_AfterSelect);
 			m_treeView.MouseUp += new MouseEventHandler(TreeView_MouseUp);
 			m_propertiesPanel.Dock = DockStyle.Bottom;
-			m_propertiesPanel.Height = 160;
+			m_propertiesPanel.Height = 200;
 			m_splitter.Dock = DockStyle.Bottom;
 			Controls.Add(m_treeView);
 			Controls.Add(m_splitter);
 			Controls.Add(m_propertiesPanel);
 			Controls.Add(m_title);
+			m_controller.UpdateNodeView(null);
 		}
 		public string ViewTitle
 		{
@@ -60,9 +62,14 @@ namespace Agilent.TMFramework.Connectivity
 		private void TreeView_AfterSelect(object sender, TreeViewEventArgs e)
 		{
 			IxTreeNode node = e.Node as IxTreeNode;
+			if (node == null) return;
 			OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.UpdateExplorerContext, node));
 			OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.ShowIocElementPropertiesView, node.IocElement));
 		}
+		/// <summary>
+		/// The node's menu: refresh, and its properties unless it is read-only or PXI; the
+		/// controller adds its items on SendContextMenuEvent.
+		/// </summary>
 		private void TreeView_MouseUp(object sender, MouseEventArgs e)
 		{
 			if (e.Button != MouseButtons.Right) return;
@@ -70,8 +77,16 @@ namespace Agilent.TMFramework.Connectivity
 			if (node == null) return;
 			m_treeView.SelectedNode = node;
 			ContextMenu menu = new ContextMenu();
+			AddMenuItem(menu, "Refresh", ApplicationEventType.RefreshItem, node, !node.IocElement.Disabled);
+			AddMenuItem(menu, "Properties...", ApplicationEventType.ChangeProperties, node, !node.IocElement.IsReadOnly && !node.IocElement.IsPxi);
 			if (SendContextMenuEvent != null) SendContextMenuEvent(node, new ContextMenuEventArgs(menu));
-			if (menu.MenuItems.Count > 0) menu.Show(m_treeView, e.Location);
+			menu.Show(m_treeView, e.Location);
+		}
+		private void AddMenuItem(ContextMenu menu, string text, ApplicationEventType eventType, IxTreeNode node, bool enabled)
+		{
+			MenuItem item = new MenuItem(text, delegate { OnApplicationEvent(new ApplicationEventArgs(eventType, node)); });
+			item.Enabled = enabled;
+			menu.MenuItems.Add(item);
 		}
 		private void OnApplicationEvent(ApplicationEventArgs e)
 		{
