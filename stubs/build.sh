@@ -13,8 +13,15 @@ gcc -shared -fPIC -o stubs/user32/bin/libuser32.so stubs/user32/user32.c
 cp stubs/user32/bin/libuser32.so $ace/
 cp "$(readlink -f "$(command -v mono)")" $ace/ace
 for tool in InteractiveIO InteractiveLXI IOMonitor RemoteIoServer viFind32 viFind64 VisaAssistant IoControl \
-	EventViewer Explorer HelpViewer IExplore xdg-open; do
+	EventViewer Explorer HelpViewer; do
 	cp stubs/Tool/bin/Debug/net48/Tool.exe stubs/install/bin/$tool.exe
 done
-printf '#!/bin/sh\n# Stands in for the shell opener: records the call through the tool stand-in.\nexec mono "$(dirname "$0")/xdg-open.exe" "$@"\n' > stubs/install/bin/xdg-open
+# The shell opener (xdg-open) and the browser started by name from PATH (IExplore.exe): scripts, since
+# Mono runs a managed .exe found on PATH by its bare name and fails; each runs its tool copy in shell/.
+mkdir -p stubs/install/bin/shell
+for tool in xdg-open IExplore.exe; do
+	cp stubs/Tool/bin/Debug/net48/Tool.exe stubs/install/bin/shell/${tool%.exe}.exe
+	printf '#!/bin/sh\n# Stands in for %s: records the call through the tool stand-in.\nexec mono "$(dirname "$0")/shell/%s.exe" "$@"\n' \
+		$tool ${tool%.exe} > stubs/install/bin/$tool
+done
 chmod +x stubs/install/bin/*
