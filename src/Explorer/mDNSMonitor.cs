@@ -19,7 +19,7 @@ namespace Agilent.TMFramework.Connectivity
 		public static event Action<string> InstrumentAnnounced;
 
 		/// <summary>
-		/// The addresses announced at the last look.
+		/// The addresses announced at the last look while monitoring.
 		/// </summary>
 		public static string[] Announced
 		{
@@ -39,6 +39,7 @@ namespace Agilent.TMFramework.Connectivity
 			s_stop.Set();
 			s_thread.Join();
 			s_thread = null;
+			lock (s_announced) s_announced.Clear();
 		}
 		private static void Poll()
 		{
