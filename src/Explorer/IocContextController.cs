@@ -309,13 +309,16 @@ namespace Agilent.TMFramework.Connectivity
 		{
 			IocInstrumentTcpip instrument = Current(node == null ? null : node.IocElement) as IocInstrumentTcpip;
 			if (instrument == null) return;
+			string url = "http://" + instrument.Host + "/";
 			try
 			{
-				Process.Start("http://" + instrument.Host + "/");
+				Process.Start(url);
 			}
 			catch (Exception exception)
 			{
 				IoLog.Error(exception.ToString(), "IocContextController.ShowWebPageForNode");
+				MessageBox.Show(string.Format(ResMgr.GetString("DialogMessage_FailedToShowWebSite"), url), ResMgr.GetString("DialogTitle_ConnectionExpert"),
+					MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
 		private static List<string> SharedInterfaces()

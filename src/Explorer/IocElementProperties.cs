@@ -78,6 +78,7 @@ namespace Agilent.TMFramework.Connectivity
 			if (refusal != null)
 			{
 				MessageBox.Show(refusal, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				m_name.Focus();
 				return;
 			}
 			DialogResult = m_element.IsReadOnly ? DialogResult.Cancel : DialogResult.OK;

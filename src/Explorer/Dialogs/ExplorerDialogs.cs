@@ -53,6 +53,7 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 			if (refusal != null)
 			{
 				MessageBox.Show(refusal, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				m_text.Focus();
 				return;
 			}
 			DialogResult = DialogResult.OK;
@@ -77,6 +78,7 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 			box.SetBounds(12, 12, 560, 300);
 			Controls.Add(box);
 			DialogLayout.AddButtons(this, 324, null);
+			ActiveControl = (Control)AcceptButton;
 		}
 	}
 
