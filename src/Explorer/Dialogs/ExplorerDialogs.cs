@@ -38,6 +38,7 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 			Controls.Add(caption);
 			Controls.Add(m_text);
 			DialogLayout.AddButtons(this, y + 60, new EventHandler(Ok_Click));
+			ActiveControl = m_text;
 		}
 		public string Choice
 		{
