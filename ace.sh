@@ -10,7 +10,8 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null; then
   server=$!
   for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 0.1; done
 fi
-mono src/bin/Debug/net48/ace.exe "$@"
+# The mono launcher copied as "ace" names the process as ace.exe is named on Windows.
+src/bin/Debug/net48/ace src/bin/Debug/net48/ace.exe "$@"
 status=$?
 [ -n "$server" ] && kill $server
 exit $status

@@ -1,7 +1,4 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Agilent.TMFramework.Connectivity;
@@ -40,26 +37,6 @@ namespace Ace.Tests
 				if (form is T) { form.Close(); return true; }
 			}
 			return false;
-		}
-
-		/// <summary>
-		/// A lock holder on a free loopback port that grants every LOCK, named by ACE_SERVER_PORT.
-		/// </summary>
-		public static TcpListener GrantingServer()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			Environment.SetEnvironmentVariable("ACE_SERVER_PORT", ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
-			new Thread(() =>
-			{
-				while (true)
-				{
-					StreamReader reader = new StreamReader(listener.AcceptTcpClient().GetStream());
-					StreamWriter writer = new StreamWriter(reader.BaseStream) { AutoFlush = true };
-					new Thread(() => { while (reader.ReadLine() != null) writer.WriteLine("OK"); }) { IsBackground = true }.Start();
-				}
-			}) { IsBackground = true }.Start();
-			return listener;
 		}
 	}
 }

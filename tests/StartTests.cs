@@ -20,7 +20,7 @@ namespace Ace.Tests
 		[Fact]
 		public void StartShowsPanesTreeMenusAndStatusBarAndExitSavesTheWindowSettings()
 		{
-			AceRun.GrantingServer();
+			HostTests.Server();
 			Directory.CreateDirectory(Path.GetDirectoryName(SettingsFile));
 			File.WriteAllText(SettingsFile, "<settings><setting name=\"Application.ApplicationWidth\" value=\"900\" /><setting name=\"Application.ToolbarVisible\" value=\"False\" /></settings>");
 			ApplicationWindow window = null;
