@@ -3,7 +3,8 @@
 # runs), then `mono ace.exe` with the given arguments. Its exit code is ace.exe's.
 cd "$(dirname "$0")"
 export MONO_IOMAP=all ACE_INSTALL_PATH="$PWD/stubs/install" ACE_DATA_PATH="$PWD/stubs/data" PATH="$PWD/stubs/install/bin:$PATH"
-port=${ACE_SERVER_PORT:-47011}
+export ACE_SERVER_PORT=${ACE_SERVER_PORT:-47011}
+port=$ACE_SERVER_PORT
 server=
 if ! (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null; then
   mono stubs/NkoServer/bin/Debug/net48/NkoServer.exe $port &

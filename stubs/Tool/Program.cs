@@ -1,9 +1,11 @@
 // Stands in for the programs ace.exe starts (interactive I/O, I/O monitor, VISA tools, I/O control,
 // event viewer, file browser, help viewer, PDF reader, web browser, the shell opener, ...): each is
 // a copy of this program named after the tool. It appends "<tool name> <arguments>" to tools.log in
-// the data folder (ACE_DATA_PATH, else its own folder) and exits.
+// the data folder (ACE_DATA_PATH, else its own folder) and exits. As RemoteIoServer it also tells
+// the configuration server (ACE_SERVER_PORT, else 47011) that the LAN server started or stopped.
 using System;
 using System.IO;
+using System.Net.Sockets;
 
 namespace Tool
 {
@@ -18,6 +20,17 @@ namespace Tool
 			string folder = Environment.GetEnvironmentVariable("ACE_DATA_PATH");
 			if (string.IsNullOrEmpty(folder)) folder = AppDomain.CurrentDomain.BaseDirectory;
 			File.AppendAllText(Path.Combine(folder, "tools.log"), name + " " + string.Join(" ", args) + Environment.NewLine);
+			if (name == "RemoteIoServer" && args.Length > 0)
+			{
+				string port = Environment.GetEnvironmentVariable("ACE_SERVER_PORT");
+				using (TcpClient server = new TcpClient("127.0.0.1", string.IsNullOrEmpty(port) ? 47011 : int.Parse(port)))
+				{
+					StreamWriter writer = new StreamWriter(server.GetStream());
+					writer.WriteLine(args[0] == "-start" ? "lan start" : "lan stop");
+					writer.Flush();
+					new StreamReader(server.GetStream()).ReadToEnd();
+				}
+			}
 			return 0;
 		}
 	}
