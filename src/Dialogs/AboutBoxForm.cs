@@ -25,6 +25,7 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 			m_aboutText.SetBounds(144, 40, 324, 172);
 			m_aboutText.Multiline = true;
 			m_aboutText.ReadOnly = true;
+			m_aboutText.TabStop = false;
 			m_aboutText.ScrollBars = ScrollBars.Vertical;
 			Button ok = new Button();
 			ok.Text = "OK";

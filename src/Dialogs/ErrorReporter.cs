@@ -40,6 +40,7 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
 			details.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			details.Multiline = true;
 			details.ReadOnly = true;
+			details.TabStop = false;
 			details.ScrollBars = ScrollBars.Both;
 			details.Text = reporter.Exception.ToString();
 			Button ok = new Button();
