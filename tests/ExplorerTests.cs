@@ -56,7 +56,9 @@ namespace Ace.Tests
 			HostTests.Server();
 			IocAgent.AgentDiscovery = bus;
 			IocAgent.ConfigurationDataManager = new ConfigDataManagerRegistry();
-			IocContextController controller = new IocContextController(services ?? new ApplicationServices());
+			services = services ?? new ApplicationServices();
+			services.SettingsManager.UserSettings.SetValue("ApplicationUtilities.AutoConfigurationEnabled", "True");
+			IocContextController controller = new IocContextController(services);
 			controller.TreeView = new TreeView();
 			controller.ConfigureAll(null);
 			return controller;

@@ -1,10 +1,8 @@
-using System.Collections.Generic;
-
 namespace Agilent.TMFramework.Connectivity
 {
 	/// <summary>
 	/// The silent mode's work, on the explorer's discovery agent and configuration manager
-	/// (IocAgent): adding what discovery finds, or removing it, in the saved configuration.
+	/// (IocAgent): adding what discovery finds to the saved configuration, or removing it.
 	/// </summary>
 	public static class IocDiscoveryManager
 	{
@@ -15,14 +13,7 @@ namespace Agilent.TMFramework.Connectivity
 		public static void AutoConfiguration(ApplicationServices services, bool writeConfiguration)
 		{
 			IocMasterModel model = IocAgent.ConfigurationDataManager.Load();
-			foreach (IocElement element in Discover(model))
-			{
-				if (model.FindElement(element.HashKey) == null)
-				{
-					model.Elements.Add(element);
-					IoLog.Message(element.HashKey, "IocDiscoveryManager.AutoConfiguration");
-				}
-			}
+			IocDiscovery.DiscoverAll(model, null, true);
 			if (writeConfiguration)
 			{
 				IocAgent.ConfigurationDataManager.Save(model);
@@ -34,28 +25,14 @@ namespace Agilent.TMFramework.Connectivity
 		public static void RemoveConfiguration(ApplicationServices services)
 		{
 			IocMasterModel model = IocAgent.ConfigurationDataManager.Load();
-			foreach (IocElement element in Discover(model))
+			foreach (IocInterface intf in IocAgent.AgentDiscovery.DiscoverInterfaces(model.Root))
 			{
-				if (element is IocInstrument)
+				foreach (IocInstrument instrument in IocAgent.AgentDiscovery.DiscoverInstruments(intf))
 				{
-					model.Elements.RemoveAll(e => e.HashKey == element.HashKey || e.ParentHashKey == element.HashKey);
-					IoLog.Message(element.HashKey, "IocDiscoveryManager.RemoveConfiguration");
+					model.Elements.RemoveAll(e => e.HashKey == instrument.HashKey || e.ParentHashKey == instrument.HashKey);
 				}
 			}
 			IocAgent.ConfigurationDataManager.Save(model);
-		}
-		/// <summary>
-		/// The interfaces of this computer, each followed by the instruments found on it.
-		/// </summary>
-		private static List<IocElement> Discover(IocMasterModel model)
-		{
-			List<IocElement> found = new List<IocElement>();
-			foreach (IocInterface intf in IocAgent.AgentDiscovery.DiscoverInterfaces(model.Root))
-			{
-				found.Add(intf);
-				found.AddRange(IocAgent.AgentDiscovery.DiscoverInstruments(intf));
-			}
-			return found;
 		}
 	}
 }

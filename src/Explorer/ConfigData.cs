@@ -176,7 +176,7 @@ namespace Agilent.TMFramework.Connectivity
 	/// </summary>
 	public static class IocDiscovery
 	{
-		public static void DiscoverAll(IocMasterModel model, IProgressDialog progress)
+		public static void DiscoverAll(IocMasterModel model, IProgressDialog progress, bool addNew)
 		{
 			IConfigAgentDiscovery agent = IocAgent.AgentDiscovery;
 			Report(progress, "Finding interfaces...", 0);
@@ -192,21 +192,22 @@ namespace Agilent.TMFramework.Connectivity
 				if (interfaces[i].Disabled) continue;
 				Report(progress, "Identifying instruments on " + interfaces[i].HashKey + "...", 10 + 90 * i / interfaces.Count);
 				interfaces[i].Failed = !found.Contains(interfaces[i].HashKey);
-				DiscoverInterface(model, interfaces[i]);
+				DiscoverInterface(model, interfaces[i], addNew);
 			}
 			Report(progress, "Discovery complete", 100);
 		}
 		/// <summary>
-		/// The instruments the interface lists now, and every configured one identified again.
+		/// Every configured instrument of the interface identified again; with addNew, the
+		/// instruments it lists now that the configuration lacks are added.
 		/// </summary>
-		public static void DiscoverInterface(IocMasterModel model, IocInterface intf)
+		public static void DiscoverInterface(IocMasterModel model, IocInterface intf, bool addNew)
 		{
 			List<IocInstrument> found = intf.Failed ? new List<IocInstrument>() : IocAgent.AgentDiscovery.DiscoverInstruments(intf);
 			foreach (IocInstrument instrument in found)
 			{
 				IocInstrument known = model.FindElement(instrument.HashKey) as IocInstrument;
-				if (known == null) model.Elements.Add(instrument);
-				else if (!known.Disabled) Update(known, instrument.Idn);
+				if (known == null && addNew) model.Elements.Add(instrument);
+				else if (known != null && !known.Disabled) Update(known, instrument.Idn);
 			}
 			foreach (IocElement child in model.Children(intf))
 			{
@@ -221,13 +222,13 @@ namespace Agilent.TMFramework.Connectivity
 		/// One element again: the system is everything, an interface its instruments, an
 		/// instrument its *IDN? answer, an alias its instrument.
 		/// </summary>
-		public static void DiscoverElement(IocMasterModel model, IocElement element)
+		public static void DiscoverElement(IocMasterModel model, IocElement element, bool addNew)
 		{
 			if (element == null || element.Disabled) return;
-			if (element is IocSystem) DiscoverAll(model, null);
-			else if (element is IocInterface) DiscoverInterface(model, (IocInterface)element);
+			if (element is IocSystem) DiscoverAll(model, null, addNew);
+			else if (element is IocInterface) DiscoverInterface(model, (IocInterface)element, addNew);
 			else if (element is IocInstrument) Update((IocInstrument)element, IocAgent.AgentDiscovery.Identify(((IocInstrument)element).VisaAddress));
-			else if (element is IocVisaAlias) DiscoverElement(model, model.FindElement(element.ParentHashKey));
+			else if (element is IocVisaAlias) DiscoverElement(model, model.FindElement(element.ParentHashKey), addNew);
 		}
 		private static void Update(IocInstrument instrument, string idn)
 		{

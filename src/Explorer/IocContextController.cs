@@ -71,7 +71,7 @@ namespace Agilent.TMFramework.Connectivity
 		public void ConfigureAll(IProgressDialog progress)
 		{
 			m_model = IocAgent.ConfigurationDataManager.Load();
-			IocDiscovery.DiscoverAll(m_model, progress);
+			IocDiscovery.DiscoverAll(m_model, progress, AutoConfigurationEnabled());
 			AddAnnounced(mDNSMonitor.Announced);
 			UpdateRemotelySharedState();
 		}
@@ -111,13 +111,13 @@ namespace Agilent.TMFramework.Connectivity
 		}
 		public void DiscoverResource(IxTreeNode node, string progressTitle, string progressDescription)
 		{
-			IocDiscovery.DiscoverElement(m_model, Current(node == null ? null : node.IocElement));
+			IocDiscovery.DiscoverElement(m_model, Current(node == null ? null : node.IocElement), AutoConfigurationEnabled());
 			RebuildTree(null);
 		}
 		public void DiscoverAll(IxTreeNode node, string progressTitle, string progressDescription)
 		{
 			if (progressTitle != null) IoLog.Message(progressTitle, "IocContextController.DiscoverAll");
-			IocDiscovery.DiscoverAll(m_model, null);
+			IocDiscovery.DiscoverAll(m_model, null, AutoConfigurationEnabled());
 			RebuildTree(null);
 		}
 		public void DiscoverAllFromExternalEvent(IxTreeNode selected, string progressTitle, string progressDescription)
@@ -131,7 +131,7 @@ namespace Agilent.TMFramework.Connectivity
 		public void DiscoverSelectedVisaIdFromExternalEvent(IxTreeNode selected, string instrumentName, string progressTitle, string progressDescription)
 		{
 			IoLog.Message(progressTitle + " " + instrumentName, "IocContextController.DiscoverSelectedVisaIdFromExternalEvent");
-			IocDiscovery.DiscoverElement(m_model, m_model.FindElement(instrumentName));
+			IocDiscovery.DiscoverElement(m_model, m_model.FindElement(instrumentName), AutoConfigurationEnabled());
 			RebuildTree(null);
 			SetSelectedNode(selected);
 		}
@@ -343,6 +343,14 @@ namespace Agilent.TMFramework.Connectivity
 			change();
 			m_services.UndoStack.Push(delegate { m_model = snapshot; RebuildTree(null); });
 			RebuildTree(selectKey);
+		}
+		/// <summary>
+		/// With auto configuration (an option) discovery adds the instruments it finds; without it,
+		/// it identifies the configured ones only. A missing setting reads as false.
+		/// </summary>
+		private bool AutoConfigurationEnabled()
+		{
+			return Convert.ToBoolean(m_services.SettingsManager.UserSettings.GetValue("ApplicationUtilities.AutoConfigurationEnabled"));
 		}
 		private bool StartTool(string path, string arguments)
 		{
