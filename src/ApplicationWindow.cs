@@ -1753,6 +1753,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
         // Settings are saved before Exit is raised, so they are written while the form still has
         // its current size and location.
         SaveApplicationWindowSettings();
+        m_exitRaised = true;
         OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.Exit, null));
     }
 
@@ -2352,7 +2353,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
     /// <summary>
     /// The first close is cancelled here. Exit is handed to the subscribers, and the window
     /// settings are saved. The subscribers end the program with Application.Exit, which closes
-    /// the window again; that close is let through.
+    /// the window again; that close, like one after File > Exit raised Exit, is let through.
     /// </summary>
     private void ApplicationWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
     {
@@ -2389,6 +2390,11 @@ public class ApplicationWindow : System.Windows.Forms.Form
                     OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.DeviceListChanged, null));
                     e.Handled = true;
                 }
+                break;
+            case Keys.F1:
+                // Mono raises HelpRequested on the focused control only, so F1 is taken here.
+                ApplicationWindow_HelpRequested(this, new HelpEventArgs(Point.Empty));
+                e.Handled = true;
                 break;
             case Keys.Delete:
                 // Delete raises DeleteSelected and leaves the choice of target to the subscribers.

@@ -13,7 +13,7 @@ gcc -shared -fPIC -o stubs/user32/bin/libuser32.so stubs/user32/user32.c
 cp stubs/user32/bin/libuser32.so $ace/
 cp "$(readlink -f "$(command -v mono)")" $ace/ace
 for tool in InteractiveIO InteractiveLXI IOMonitor RemoteIoServer viFind32 viFind64 VisaAssistant IoControl \
-	EventViewer Explorer HelpViewer; do
+	EventViewer Explorer HelpViewer SoftFrontPanel shutdown; do
 	cp stubs/Tool/bin/Debug/net48/Tool.exe stubs/install/bin/$tool.exe
 done
 # The shell opener (xdg-open) and the browser started by name from PATH (IExplore.exe): scripts, since

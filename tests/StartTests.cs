@@ -22,7 +22,7 @@ namespace Ace.Tests
 		{
 			HostTests.Server();
 			Directory.CreateDirectory(Path.GetDirectoryName(SettingsFile));
-			File.WriteAllText(SettingsFile, "<settings><setting name=\"Application.ApplicationWidth\" value=\"900\" /><setting name=\"Application.ToolbarVisible\" value=\"False\" /></settings>");
+			File.WriteAllText(SettingsFile, "<settings><setting name=\"Application.ApplicationWidth\" value=\"900\" /><setting name=\"Application.ToolbarVisible\" value=\"False\" /><setting name=\"IolsVersionUpdate.LastCheck\" value=\"" + DateTime.Now.ToString("o") + "\" /></settings>");
 			ApplicationWindow window = null;
 			Control guide = null, explorer = null;
 			int width = 0, rootNodes = 0, panels = 0;
