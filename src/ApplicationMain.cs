@@ -429,8 +429,13 @@ namespace Agilent.TMFramework.Connectivity
 
             IoLog.Error(ex.ToString(), "ApplicationExceptionHandlers.HandleException");
            
-            // Ensure the app exits
+            // Ensure the app exits. Under Mono Application.Exit cannot end the main loop once the
+            // main window is disposed, so the process ends when that loop is idle with no form left.
             Application.Exit();
+            Application.Idle += delegate
+            {
+                if (Application.OpenForms.Count == 0) Environment.Exit((int)ApplicationStatus.UnhandledException);
+            };
         }
     }
     /// <summary>
