@@ -2,10 +2,12 @@
 // event viewer, file browser, help viewer, PDF reader, web browser, the shell opener, ...): each is
 // a copy of this program named after the tool. It appends "<tool name> <arguments>" to tools.log in
 // the data folder (ACE_DATA_PATH, else its own folder) and exits. As RemoteIoServer it also tells
-// the configuration server (ACE_SERVER_PORT, else 47011) that the LAN server started or stopped.
+// the configuration server (ACE_SERVER_PORT, else 47011) that the LAN server started or stopped; as
+// IoControl it keeps its own shown/hidden state and the VXI resource manager's in the registry.
 using System;
 using System.IO;
 using System.Net.Sockets;
+using Microsoft.Win32;
 
 namespace Tool
 {
@@ -29,6 +31,14 @@ namespace Tool
 					writer.WriteLine(args[0] == "-start" ? "lan start" : "lan stop");
 					writer.Flush();
 					new StreamReader(server.GetStream()).ReadToEnd();
+				}
+			}
+			if (name == "IoControl" && args.Length > 0)
+			{
+				using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Agilent\IO Libraries"))
+				{
+					if (args[0] == "-s0" || args[0] == "-s1") key.SetValue("IoControlHidden", args[0] == "-s1" ? 1 : 0);
+					if (args[0] == "-h") key.SetValue("VxiResourceManagerHidden", Convert.ToInt32(key.GetValue("VxiResourceManagerHidden", 0)) == 0 ? 1 : 0);
 				}
 			}
 			return 0;
