@@ -781,13 +781,13 @@ namespace Agilent.TMFramework.Connectivity
 		{
 			try
 			{
-				if (IocUtility.IoControlRunning() && !(IoRegistry.IsIoControlHidden)) // -s0  Show iocontrol
-				{
-					Diagnostics.Process.Start(IoPaths.IoControl, "-s0");
-				}
-				else                                                    // -s1  Hide iocontrol
+				if (IocUtility.IoControlRunning() && !(IoRegistry.IsIoControlHidden)) // -s1  Hide iocontrol
 				{
 					Diagnostics.Process.Start(IoPaths.IoControl, "-s1");
+				}
+				else                                                    // -s0  Show iocontrol
+				{
+					Diagnostics.Process.Start(IoPaths.IoControl, "-s0");
 				}
 			}
 			catch (Exception exception)
