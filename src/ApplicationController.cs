@@ -1196,8 +1196,8 @@ namespace Agilent.TMFramework.Connectivity
                         //- user wants to start this application 
                         m_applicationWindow.Cursor = Cursors.WaitCursor;
                         this.PerformApplicationStartup();
-                        //-
-                        m_applicationWindow.Show();
+                        //- a reboot asked for during startup has already closed the window
+                        if (!m_applicationWindow.IsDisposed) m_applicationWindow.Show();
                         break;
                     case (ApplicationEventType.ApplicationExit):
                         // Answering Yes only raises the reboot flag for ApplicationMain to read.

@@ -2353,11 +2353,12 @@ public class ApplicationWindow : System.Windows.Forms.Form
     /// <summary>
     /// The first close is cancelled here. Exit is handed to the subscribers, and the window
     /// settings are saved. The subscribers end the program with Application.Exit, which closes
-    /// the window again; that close, like one after File > Exit raised Exit, is let through.
+    /// the window again; that close, like one after File > Exit raised Exit or after a reboot
+    /// was asked for, is let through.
     /// </summary>
     private void ApplicationWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
     {
-        if (m_exitRaised) return;
+        if (m_exitRaised || ApplicationMain.RebootRequested) return;
         m_exitRaised = true;
         // SendApplicationEvent is invoked directly here, while the other raisers go through
         // OnApplicationEvent.
