@@ -303,7 +303,7 @@ namespace Agilent.TMFramework.Connectivity
 			RebuildTree(null);
 		}
 		/// <summary>
-		/// Opens the LAN instrument's web page through the shell.
+		/// Opens the LAN instrument's web page in the browser.
 		/// </summary>
 		public void ShowWebPageForNode(IxTreeNode node)
 		{
@@ -312,7 +312,8 @@ namespace Agilent.TMFramework.Connectivity
 			string url = "http://" + instrument.Host + "/";
 			try
 			{
-				Process.Start(url);
+				// The browser is started by name, as the HTM manuals are.
+				Process.Start("IExplore.exe", url);
 			}
 			catch (Exception exception)
 			{
