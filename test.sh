@@ -5,5 +5,8 @@ cd "$(dirname "$0")"
 dotnet build src/ace.csproj -nologo -v q
 [ -f stubs/build.sh ] && bash stubs/build.sh
 dotnet build tests/ace.Tests.csproj -nologo -v q
-export XDG_CONFIG_HOME="$(mktemp -d)" MONO_IOMAP=all ACE_INSTALL_PATH="$PWD/stubs/install" ACE_DATA_PATH="$PWD/stubs/data" PATH="$PWD/stubs/install/bin:$PATH"
-mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Debug/net48/ace.Tests.dll -noshadow "$@"
+export MONO_IOMAP=all ACE_INSTALL_PATH="$PWD/stubs/install" ACE_DATA_PATH="$PWD/stubs/data" PATH="$PWD/stubs/install/bin:$PATH"
+# The tests keep their settings and registry (~/.mono/registry) in a home of their own.
+runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+home="$(mktemp -d)"
+HOME="$home" XDG_CONFIG_HOME="$home/.config" mono "$runner" tests/bin/Debug/net48/ace.Tests.dll -noshadow "$@"
