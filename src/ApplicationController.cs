@@ -521,12 +521,12 @@ namespace Agilent.TMFramework.Connectivity
             else if (installInfo.IndexOf(ResMgr.GetString("Status_InstalledAsSecondaryVisaButVisa32Missing")) != -1)
             {
                 primaryVisa = ResMgr.GetString("Status_InstalledAsSecondaryVisa");
-                useAndOrInfo = ResMgr.GetString("AboutInfo_MissingDLL");
+                useAndOrInfo = string.Format(ResMgr.GetString("AboutInfo_MissingDLL"), "visa32.dll");
             }
             else if (installInfo.IndexOf(ResMgr.GetString("Status_InstalledAsPrimaryVisaButVisa32Missing")) != -1)
             {
                 primaryVisa = ResMgr.GetString("Status_InstalledAsPrimaryVisa");
-                useAndOrInfo = ResMgr.GetString("AboutInfo_MissingDLL");
+                useAndOrInfo = string.Format(ResMgr.GetString("AboutInfo_MissingDLL"), "visa32.dll");
             }
             else
             {
@@ -1131,7 +1131,7 @@ namespace Agilent.TMFramework.Connectivity
 			{
 
 				case(AgilentVisaStatus.InstalledAsPrimary):                       // Visa32 & Pioneer only.
-					installInfo = ResMgr.GetString("Status_AgilentVisaPrimary");
+					installInfo = string.Format(ResMgr.GetString("Status_AgilentVisaPrimary"), IoRegistry.IOLSVersionString);
 					otherVisa = ResMgr.GetString("Status_OtherVisaNotInstalledOroverwritten");
 					break;
                 case (AgilentVisaStatus.InstalledAsPrimaryButOverwritten):        // Visa32 & anyotherVisa & Pioneer.
@@ -1143,7 +1143,7 @@ namespace Agilent.TMFramework.Connectivity
 					otherVisa = ResMgr.GetString("Status_OtherVisaNotInstalledOroverwritten");
 					break;
                 case (AgilentVisaStatus.InstalledAsSecondaryOperatingAsSecondary): // Visa32_Secondary & Pioneer.
-					installInfo = ResMgr.GetString("Status_AgilentVisaSecondary");
+					installInfo = string.Format(ResMgr.GetString("Status_AgilentVisaSecondary"), IoRegistry.IOLSVersionString);
 					otherVisa = ResMgr.GetString("Status_InstalledAsPrimaryVisa");
 					break;
                 case (AgilentVisaStatus.InstalledAsPrimaryButOperatingSecondary): // Visa32_Secondary & Visa32 & Pioneer.

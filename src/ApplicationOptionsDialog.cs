@@ -170,6 +170,16 @@ namespace Agilent.TMFramework.Connectivity
 			hlpevent.Handled = true;
 		}
 
+		private void ApplicationOptionsDialog_KeyDown(object sender, KeyEventArgs e)
+		{
+			// Mono raises HelpRequested on the focused control only, so F1 is taken here.
+			if (e.KeyCode == Keys.F1)
+			{
+				ApplicationOptionsDialog_HelpRequested(this, new HelpEventArgs(Point.Empty));
+				e.Handled = true;
+			}
+		}
+
 		private void ApplicationOptionsDialog_Load(object sender, System.EventArgs e)
 		{
 			IORemoteClient.RemoteClientClose();
@@ -910,6 +920,8 @@ namespace Agilent.TMFramework.Connectivity
             this.ShowInTaskbar = false;
             this.Load += new System.EventHandler(this.ApplicationOptionsDialog_Load);
             this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.ApplicationOptionsDialog_HelpRequested);
+            this.KeyPreview = true;
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ApplicationOptionsDialog_KeyDown);
             this.m_optionTabControl.ResumeLayout(false);
             this.m_agilentVISATabPage.ResumeLayout(false);
             this.m_agilentVISATabPage.PerformLayout();

@@ -171,6 +171,10 @@ namespace Agilent.TMFramework.Connectivity
 					else if (line.StartsWith("config ")) s_configEvents.Add(line.Substring("config ".Length));
 				}
 			}
+			catch (ThreadAbortException)
+			{
+				// The abort that ends the watcher with the program is no error.
+			}
 			catch (Exception exception)
 			{
 				IoLog.Error(exception.Message, "IocUtility.ReadEvents");

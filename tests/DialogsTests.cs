@@ -140,5 +140,79 @@ namespace Ace.Tests
 				VisaOption.DefaultLockWait = lockWait;
 			}
 		}
+
+		[Fact]
+		public void ToolsItemsStartTheirToolsWithTheCodesArgumentsAndAMissingToolGreysItsItem()
+		{
+			HostTests.Server();
+			AceRun.Settings();
+			IoRegistry.WriteValue("IoControlHidden", 0);
+			File.Move(IoPaths.VisaAssistant, IoPaths.VisaAssistant + ".gone");
+			Appended tools = new Appended("tools.log");
+			string[] expected = { "InteractiveIO \n", "InteractiveLXI \n", "IOMonitor \n", "viFind32 -p\n", "viFind64 -p\n", "EventViewer \n",
+				"IoControl -s1\n", "IoControl -e\n", "IoControl -r\n", "IoControl -h\n", "Explorer " + IoPaths.ProgrammingSamplesBasePath + "\n" };
+			string log = null;
+			bool assistantEnabled = true;
+			try
+			{
+				Assert.Equal(0, AceRun.Main(new string[0], () =>
+				{
+					if (AceRun.Window == null) return false;
+					foreach (string item in new[] { "m_toolsInteractiveIoMenuItem", "m_toolsInteractiveLXIMenuItem", "m_toolsIOMonitorMenuItem",
+						"m_toolsViFind32MenuItem", "m_toolsViFind64MenuItem", "m_toolsViewEventViewerMenuItem", "m_viewIOControlMenuItem",
+						"m_toolsEditVxiResourceManagerMenuItem", "m_toolsRefreshVxiResourceManagerMenuItem", "m_toolsHideVxiResourceManagerMenuItem",
+						"m_programmingSamplesMenuItem" })
+					{
+						AceRun.Item(item).PerformClick();
+					}
+					assistantEnabled = AceRun.Item("m_toolsVisaAssistantMenuItem").Enabled;
+					// The window is closed once the tools have started, as the program ends those it tracks.
+					log = tools.Wait(expected).Replace("\r", "");
+					AceRun.Window.Close();
+					return true;
+				}));
+			}
+			finally
+			{
+				File.Move(IoPaths.VisaAssistant + ".gone", IoPaths.VisaAssistant);
+			}
+			Assert.All(expected, line => Assert.Contains(line, log));
+			Assert.False(assistantEnabled);
+		}
+
+		[Fact]
+		public void HelpTopicsF1AndManualsStartTheirViewersAndAMissingManualHidesItsItem()
+		{
+			HostTests.Server();
+			AceRun.Settings();
+			File.Move(IoPaths.Agilent82350Guide, IoPaths.Agilent82350Guide + ".gone");
+			Appended tools = new Appended("tools.log");
+			string[] expected = { "HelpViewer " + IoPaths.AceHelpFile + " TableOfContents\n", "HelpViewer " + IoPaths.AceHelpFile + " KeywordIndex Explorer\n",
+				"HelpViewer " + IoPaths.VisaComHelpFile + " TableOfContents\n", "xdg-open " + IoPaths.AgilentE5810Guide + "\n", "IExplore " + IoPaths.IoLibrariesReadme + "\n" };
+			string log = null;
+			bool guideVisible = true;
+			try
+			{
+				Assert.Equal(0, AceRun.Main(new string[0], () =>
+				{
+					if (AceRun.Window == null) return false;
+					AceRun.Item("m_helpHelpTopicsMenuItem").PerformClick();
+					AceRun.Key(AceRun.Window, Keys.F1);
+					AceRun.Item("m_helpManualsVISACOMHelpMenuItem").PerformClick();
+					AceRun.Item("m_helpManualsE5810GuideMenuItem").PerformClick();
+					AceRun.Item("m_helpManualsIOLibReadMeMenuItem").PerformClick();
+					guideVisible = AceRun.Item("m_helpManuals82350GuideMenuItem").Visible;
+					log = tools.Wait(expected).Replace("\r", "");
+					AceRun.Window.Close();
+					return true;
+				}));
+			}
+			finally
+			{
+				File.Move(IoPaths.Agilent82350Guide + ".gone", IoPaths.Agilent82350Guide);
+			}
+			Assert.All(expected, line => Assert.Contains(line, log));
+			Assert.False(guideVisible);
+		}
 	}
 }

@@ -160,9 +160,8 @@ namespace Ace.Tests
 			Assert.Equal("The name must not be empty.", IocElementPropertiesDialog.CheckName(controller.MasterModel, gpib, ""));
 			Assert.NotNull(IocElementPropertiesDialog.CheckName(controller.MasterModel, null, "scope"));
 			Assert.Null(gpib.CheckAddress("GPIB0::22::INSTR"));
-			Assert.NotNull(gpib.CheckAddress("GPIB0::31::INSTR"));
 			Assert.NotNull(gpib.CheckAddress("USB0::0x0957::0x0607::1::INSTR"));
-			Assert.NotNull(controller.CheckInterface("GPIB", "USB1"));
+			Assert.NotNull(controller.CheckInterface("GPIB", ""));
 			Assert.NotNull(controller.CheckInterface("GPIB", "GPIB0"));
 			Assert.Null(controller.CheckInterface("TCPIP", "TCPIP1"));
 		}

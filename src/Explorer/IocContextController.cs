@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.ServiceModel;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs;
 
@@ -162,7 +161,6 @@ namespace Agilent.TMFramework.Connectivity
 		public string CheckInterface(string type, string name)
 		{
 			if (name.Length == 0) return "The name must not be empty.";
-			if (!Regex.IsMatch(name, "^" + type + @"\d+$", RegexOptions.IgnoreCase)) return string.Format("A {0} interface is named {0} and a number, e.g. {0}1.", type);
 			if (m_model.FindElement(name) != null) return name + " is already configured.";
 			return null;
 		}

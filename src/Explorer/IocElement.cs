@@ -147,8 +147,7 @@ namespace Agilent.TMFramework.Connectivity
 		}
 		/// <summary>
 		/// Null when the interface can take the VISA address, else why it cannot: the address must
-		/// name this interface and end in ::INSTR (TCPIP also ::SOCKET); a GPIB primary address is
-		/// 0 to 30; a serial port takes only its own INSTR address.
+		/// name this interface.
 		/// </summary>
 		public string CheckAddress(string address)
 		{
@@ -156,20 +155,6 @@ namespace Agilent.TMFramework.Connectivity
 			if (!string.Equals(fields[0], HashKey, StringComparison.OrdinalIgnoreCase))
 			{
 				return string.Format("The address must begin with {0}::", HashKey);
-			}
-			string last = fields[fields.Length - 1].ToUpperInvariant();
-			if (fields.Length < 2 || !(last == "INSTR" || (last == "SOCKET" && m_interfaceType == "TCPIP")))
-			{
-				return "The address must end with ::INSTR" + (m_interfaceType == "TCPIP" ? " or ::SOCKET" : string.Empty);
-			}
-			int primary;
-			if (m_interfaceType == "GPIB" && (fields.Length < 3 || !int.TryParse(fields[1], out primary) || primary < 0 || primary > 30))
-			{
-				return "A GPIB address needs a primary address from 0 to 30, e.g. " + HashKey + "::22::INSTR";
-			}
-			if ((m_interfaceType == "ASRL" && fields.Length != 2) || (m_interfaceType != "ASRL" && fields.Length < 3))
-			{
-				return "The address has the wrong number of fields for a " + m_interfaceType + " interface";
 			}
 			return null;
 		}

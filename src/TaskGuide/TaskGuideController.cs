@@ -28,6 +28,8 @@ namespace Agilent.TMFramework.Connectivity.TaskGuide.Forms
 		public void UpdateExplorerContext(IxTreeNode node, bool addInstrumentAllowed)
 		{
 			m_node = node;
+			// A link that held the focus would take it along when cleared; the tree gets it first.
+			if (m_view.Tasks.ContainsFocus && node != null) node.TreeView.Focus();
 			m_view.Tasks.Controls.Clear();
 			IocElement element = node == null ? null : node.IocElement;
 			bool modifiable = element != null && !element.IsReadOnly && !element.IsPxi;

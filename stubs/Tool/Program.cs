@@ -7,6 +7,7 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
+using System.Threading;
 using Microsoft.Win32;
 
 namespace Tool
@@ -21,7 +22,28 @@ namespace Tool
 			string name = Path.GetFileNameWithoutExtension(typeof(Program).Assembly.Location);
 			string folder = Environment.GetEnvironmentVariable("ACE_DATA_PATH");
 			if (string.IsNullOrEmpty(folder)) folder = AppDomain.CurrentDomain.BaseDirectory;
-			File.AppendAllText(Path.Combine(folder, "tools.log"), name + " " + string.Join(" ", args) + Environment.NewLine);
+			// Tools started together append one at a time: the one that creates tools.lock writes.
+			string lockFile = Path.Combine(folder, "tools.lock");
+			for (int i = 0; ; i++)
+			{
+				try
+				{
+					new FileStream(lockFile, FileMode.CreateNew).Dispose();
+					break;
+				}
+				catch (IOException) when (i < 200)
+				{
+					Thread.Sleep(25);
+				}
+			}
+			try
+			{
+				File.AppendAllText(Path.Combine(folder, "tools.log"), name + " " + string.Join(" ", args) + Environment.NewLine);
+			}
+			finally
+			{
+				File.Delete(lockFile);
+			}
 			if (name == "RemoteIoServer" && args.Length > 0)
 			{
 				string port = Environment.GetEnvironmentVariable("ACE_SERVER_PORT");
