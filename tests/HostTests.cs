@@ -44,7 +44,7 @@ namespace Ace.Tests
 		/// <summary>
 		/// Sends one request as another client of the server would; the first answer line.
 		/// </summary>
-		private static string Request(string request)
+		internal static string Request(string request)
 		{
 			try
 			{
