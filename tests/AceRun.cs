@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -43,6 +44,21 @@ namespace Ace.Tests
 			thread.Start();
 			Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "ace.exe did not end");
 			return result;
+		}
+
+		/// <summary>
+		/// Starts ace.exe in a process of its own through the launcher named ace, as ./ace.sh does.
+		/// </summary>
+		public static Process Start(string arguments)
+		{
+			string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../src/bin/Debug/net48/");
+			return Process.Start(new ProcessStartInfo(folder + "ace", "\"" + folder + "ace.exe\" " + arguments) { UseShellExecute = false });
+		}
+
+		public static int ExitCode(Process process)
+		{
+			Assert.True(process.WaitForExit(60000), "ace.exe did not end");
+			return process.ExitCode;
 		}
 
 		/// <summary>

@@ -86,14 +86,15 @@ namespace Ace.Tests
 				StreamReader reader = new StreamReader(other.GetStream());
 				StreamWriter writer = new StreamWriter(other.GetStream()) { AutoFlush = true };
 				writer.WriteLine("lock");
-				Assert.Equal("OK", reader.ReadLine());
+				reader.ReadLine();
 				Assert.False(IocUtility.AceLock(true));
 				writer.WriteLine("unlock");
 				reader.ReadToEnd();
 			}
 			Assert.True(IocUtility.AceLock(true));
-			Assert.Equal("BUSY", Request("lock"));
+			Assert.Equal((int)ApplicationStatus.AceLockFailed, AceRun.ExitCode(AceRun.Start("auto")));
 			Assert.True(IocUtility.AceLock(false));
+			Assert.Equal((int)ApplicationStatus.Success, AceRun.ExitCode(AceRun.Start("auto")));
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -59,6 +60,93 @@ namespace Ace.Tests
 			string saved = File.ReadAllText(SettingsFile);
 			Assert.Contains("name=\"Application.TaskGuideVisible\" value=\"False\"", saved);
 			Assert.Contains("name=\"Application.ApplicationWidth\" value=\"900\"", saved);
+		}
+
+		[Fact]
+		public void ExitWithARebootNeededAsksOnceMoreAndYesEndsWithOneAndCallsTheReboot()
+		{
+			HostTests.Server();
+			AceRun.Settings();
+			string visaIni = IoPaths.InInstallFolder("visa.ini");
+			string state = File.ReadAllText(visaIni);
+			File.WriteAllText(visaIni, state.Replace("RebootRequired=0", "RebootRequired=1"));
+			string title = ResMgr.GetString("Application_ApplicationName");
+			Appended tools = new Appended("tools.log");
+			try
+			{
+				int status = AceRun.Main(new string[0],
+					() => AceRun.Answer(title, "No"),	// the prompt at start
+					() => { if (AceRun.Window == null) return false; AceRun.Window.Close(); return true; },
+					() => AceRun.Answer(title, "Yes"));	// the prompt at exit
+				Assert.Equal((int)ApplicationStatus.RebootRequired, status);
+				Assert.Contains("shutdown -r -t 0", tools.Wait("shutdown"));
+			}
+			finally
+			{
+				File.WriteAllText(visaIni, state);
+				ApplicationMain.RebootRequested = false;
+			}
+		}
+
+		[Fact]
+		public void ASecondStartWhileOneRunsEndsWithThree()
+		{
+			HostTests.Server();
+			AceRun.Settings();
+			Process first = AceRun.Start("");
+			try
+			{
+				new Appended("ace.log").Wait("Assembly Information");
+				Assert.Equal((int)ApplicationStatus.ApplicationRunning, AceRun.ExitCode(AceRun.Start("")));
+			}
+			finally
+			{
+				first.Kill();
+			}
+		}
+
+		/// <summary>
+		/// Runs xdotool, as a user's keys and mouse on the display, for 30 seconds at most; the first
+		/// line it prints.
+		/// </summary>
+		private static string Xdotool(string arguments)
+		{
+			Process xdotool = Process.Start(new ProcessStartInfo("timeout", "30 xdotool " + arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+			string output = xdotool.StandardOutput.ReadToEnd();
+			xdotool.WaitForExit();
+			return output.Split('\n')[0];
+		}
+
+		/// <summary>
+		/// The program's own test of the error report: the options dialog's picture double-clicked twice.
+		/// </summary>
+		[Fact]
+		public void AnExceptionInAWindowHandlerShowsTheErrorReportIsLoggedAndEndsWithTwo()
+		{
+			HostTests.Server();
+			AceRun.Settings();
+			Appended log = new Appended("ace.log");
+			Process ace = AceRun.Start("");
+			try
+			{
+				string window = Xdotool("search --sync --onlyvisible --name \"^Instrument I/O Configuration$\"");
+				string options = string.Empty;
+				for (int i = 0; i < 20 && options.Length == 0; i++)
+				{
+					Xdotool("windowfocus " + window + " key Escape alt+t o sleep 0.5");	// Tools > Options
+					options = Xdotool("search --onlyvisible --name \"Options$\"");
+				}
+				Xdotool("windowfocus " + options + " key ctrl+Tab sleep 0.5 mousemove --window " + options
+					+ " 52 78 click --repeat 2 --delay 80 1 sleep 0.5 click --repeat 2 --delay 80 1");
+				string report = Xdotool("search --sync --onlyvisible --name \"^" + ResMgr.GetString("Application_ApplicationName") + " Error Report$\"");
+				Xdotool("windowfocus " + report + " key Return");
+				Assert.Equal((int)ApplicationStatus.UnhandledException, AceRun.ExitCode(ace));
+			}
+			finally
+			{
+				if (!ace.HasExited) ace.Kill();
+			}
+			Assert.Contains("[ApplicationExceptionHandlers.HandleException] System.ApplicationException: Intentionally generated error report.", log.ToString());
 		}
 	}
 }
