@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Agilent.TMFramework.Connectivity;
 using Agilent.TMFramework.Connectivity.Common.ApplicationUtilities;
+using Agilent.TMFramework.Connectivity.Explorer.Dialogs;
 using Microsoft.Win32;
 using Xunit;
 
@@ -14,7 +16,8 @@ namespace Ace.Tests
 {
 	/// <summary>
 	/// The instrument explorer: saved configuration, discovery, the controller's changes and undo,
-	/// the LAN monitor and the API service.
+	/// the LAN monitor and the API service; and its jobs as the window, its watchers and the task
+	/// guide raise them.
 	/// </summary>
 	[Collection("ace.exe")]
 	public class ExplorerTests
@@ -72,6 +75,83 @@ namespace Ace.Tests
 		private static string[] Texts(TreeNode node)
 		{
 			return node.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+		}
+
+		/// <summary>
+		/// Saves a configuration of GPIB0 with one instrument that answered idn when it was
+		/// configured, ignored or not.
+		/// </summary>
+		private static void SaveGpibInstrument(string address, string idn, bool ignored)
+		{
+			ClearSavedConfiguration();
+			IocMasterModel saved = new ConfigDataManagerRegistry().Load();
+			IocInterface gpib = new IocInterface("GPIB0", "GPIB", saved.Root.HashKey);
+			IocInstrument instrument = IocInstrument.Create(gpib, address, idn);
+			instrument.Disabled = ignored;
+			saved.Elements.AddRange(new IocElement[] { gpib, instrument });
+			new ConfigDataManagerRegistry().Save(saved);
+		}
+
+		/// <summary>
+		/// True once the window is shown and its startup (the start of the watchers) has run.
+		/// </summary>
+		private static bool Started()
+		{
+			FieldInfo timer = typeof(ApplicationWindow).GetField("m_startupTimer", BindingFlags.NonPublic | BindingFlags.Instance);
+			return AceRun.Window != null && !((System.Windows.Forms.Timer)timer.GetValue(AceRun.Window)).Enabled;
+		}
+
+		/// <summary>
+		/// The shown window's explorer tree.
+		/// </summary>
+		private static TreeView Tree()
+		{
+			return AceRun.Window.ActiveOperationalView.Controls.OfType<TreeView>().Single();
+		}
+
+		/// <summary>
+		/// The tree's node of the element with that key (interface name or VISA address), else null.
+		/// </summary>
+		private static TreeNode Node(string hashKey)
+		{
+			return All(Tree().Nodes).SingleOrDefault(n => ((IxTreeNode)n).IocElement.HashKey == hashKey);
+		}
+		private static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
+		{
+			return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
+		}
+
+		/// <summary>
+		/// The text of the element's node, else null.
+		/// </summary>
+		private static string Text(string hashKey)
+		{
+			TreeNode node = Node(hashKey);
+			return node == null ? null : node.Text;
+		}
+
+		/// <summary>
+		/// Selects the element's node as the user's click does (the view raises
+		/// UpdateExplorerContext); its text.
+		/// </summary>
+		private static string Select(string hashKey)
+		{
+			Tree().SelectedNode = Node(hashKey);
+			return Text(hashKey);
+		}
+
+		/// <summary>
+		/// Posts the configuration event to the server as another client would, again each second
+		/// until the window's watcher has logged it: an event posted before the watcher runs is lost.
+		/// </summary>
+		private static void Post(string message)
+		{
+			Appended log = new Appended("ace.log");
+			for (int i = 0; i < 100 && !log.ToString().Contains("[Configuration Event] " + message); i++)
+			{
+				if (i % 10 == 0) HostTests.Request("post " + message);
+				Thread.Sleep(100);
+			}
 		}
 
 		[Fact]
@@ -251,6 +331,263 @@ namespace Ace.Tests
 			client.Headers["SOAPAction"] = "\"http://tempuri.org/IIocExplorerService/" + operation + "\"";
 			return client.UploadString("http://127.0.0.1:47012/ace/explorer", "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><"
 				+ operation + " xmlns=\"http://tempuri.org/\"/></s:Body></s:Envelope>");
+		}
+
+		[Fact]
+		public void RefreshAllByF5AndByTheViewMenuShowsDevicesAddedToTheTableAndKeepsTheSelection()
+		{
+			HostTests.Server();
+			ClearSavedConfiguration();
+			AceRun.Settings("ApplicationUtilities.AutoDiscoveryEnabled", "True", "ApplicationUtilities.AutoConfigurationEnabled", "True");
+			string table = IoPaths.InInstallFolder("devices.txt");
+			string devices = File.ReadAllText(table);
+			string[] afterKey = null, afterMenu = null;
+			string selectedAfterKey = null, selectedAfterMenu = null;
+			try
+			{
+				Assert.Equal(0, AceRun.Main(new string[0], () =>
+				{
+					if (!Started()) return false;
+					Select("GPIB0::22::INSTR");
+					File.AppendAllText(table, "GPIB0::9::INSTR *IDN? Maker,33220A,3,2.0\n");
+					AceRun.Key(AceRun.Window, Keys.F5);
+					afterKey = Texts(Node("GPIB0"));
+					selectedAfterKey = Tree().SelectedNode.Text;
+					File.AppendAllText(table, "USB0::1::2::3::INSTR *IDN? Maker,U2701A,1,1\n");
+					AceRun.Item("m_viewRefreshMenuItem").PerformClick();
+					afterMenu = Texts(Node("USB0"));
+					selectedAfterMenu = Tree().SelectedNode.Text;
+					AceRun.Window.Close();
+					return true;
+				}));
+			}
+			finally
+			{
+				File.WriteAllText(table, devices);
+			}
+			Assert.Equal(new[] { "34401A (GPIB0::22::INSTR)", "E3631A (GPIB0::5::INSTR)", "33220A (GPIB0::9::INSTR)" }, afterKey);
+			Assert.Contains("U2701A (USB0::1::2::3::INSTR)", afterMenu);
+			Assert.Equal("34401A (GPIB0::22::INSTR)", selectedAfterKey);
+			Assert.Equal("34401A (GPIB0::22::INSTR)", selectedAfterMenu);
+		}
+
+		[Fact]
+		public void ChangePropertiesOfTheSelectedInterfaceShowsTheNewNameAndSavesItsValues()
+		{
+			HostTests.Server();
+			ClearSavedConfiguration();
+			AceRun.Settings();
+			string shown = null;
+
+			Assert.Equal(0, AceRun.Main(new string[0], () =>
+			{
+				if (!Started()) return false;
+				Select("GPIB0");
+				AceRun.Item("m_interfaceModifyMenuItem").PerformClick();
+				return true;
+			}, () =>
+			{
+				IocElementPropertiesDialog dialog = AceRun.Open<IocElementPropertiesDialog>();
+				if (dialog == null) return false;
+				TextBox[] boxes = dialog.Controls.OfType<TextBox>().ToArray();
+				boxes[0].Text = "Bench";
+				boxes.Single(b => b.Text == "gpib0").Text = "hpib7";
+				return AceRun.Answer("Properties of GPIB0", "OK");
+			}, () =>
+			{
+				if (AceRun.Open<IocElementPropertiesDialog>() != null) return false;
+				shown = Text("GPIB0");
+				AceRun.Window.Close();
+				return true;
+			}));
+
+			Assert.Equal("Bench (GPIB0)", shown);
+			IocElement saved = new ConfigDataManagerRegistry().Load().FindElement("GPIB0");
+			Assert.Equal("Bench", saved.Name);
+			Assert.Equal("hpib7", saved.Properties[IocInterface.SiclInterfaceId]);
+		}
+
+		[Fact]
+		public void AcceptIgnoreStopIgnoringDeleteAndRenameThroughTheMenusAndTheDeleteKeyAreShownAndSaved()
+		{
+			HostTests.Server();
+			SaveGpibInstrument("GPIB0::22::INSTR", "Maker,34401A,1,1.0", false);
+			AceRun.Settings("ApplicationUtilities.AutoConfigurationEnabled", "True");
+			string changed = null, accepted = null, ignored = null, stopped = null, renamed = null;
+			string[] left = null;
+
+			Assert.Equal(0, AceRun.Main(new string[0], () =>
+			{
+				if (!Started()) return false;
+				changed = Select("GPIB0::22::INSTR");
+				AceRun.Item("m_acceptChangesMenuItem").PerformClick();
+				accepted = Text("GPIB0::22::INSTR");
+				AceRun.Item("m_interfaceIgnoreMenuItem").PerformClick();
+				ignored = Text("GPIB0::22::INSTR");
+				AceRun.Item("m_interfaceStopIgnoringMenuItem").PerformClick();
+				stopped = Text("GPIB0::22::INSTR");
+				Select("GPIB0::5::INSTR");
+				AceRun.Item("m_deleteMenuItem").PerformClick();
+				Select("ASRL1");
+				AceRun.Key(AceRun.Window, Keys.Delete);
+				Select("GPIB0::22::INSTR");
+				AceRun.Item("m_interfaceRenameMenuItem").PerformClick();
+				return true;
+			}, () =>
+			{
+				InputDialog dialog = AceRun.Open<InputDialog>();
+				if (dialog == null) return false;
+				dialog.Controls.OfType<TextBox>().Single().Text = "Meter";
+				return AceRun.Answer("Rename", "OK");
+			}, () =>
+			{
+				if (AceRun.Open<InputDialog>() != null) return false;
+				renamed = Text("GPIB0::22::INSTR");
+				left = Texts(Tree().Nodes[0]);
+				AceRun.Window.Close();
+				return true;
+			}));
+
+			Assert.Equal("34401A (GPIB0::22::INSTR) [changed]", changed);
+			Assert.Equal("34401A (GPIB0::22::INSTR)", accepted);
+			Assert.Equal("34401A (GPIB0::22::INSTR) [ignored]", ignored);
+			Assert.Equal("34401A (GPIB0::22::INSTR)", stopped);
+			Assert.Equal("Meter (GPIB0::22::INSTR)", renamed);
+			Assert.DoesNotContain("ASRL1", left);
+			IocMasterModel saved = new ConfigDataManagerRegistry().Load();
+			Assert.Equal("Meter", saved.FindElement("GPIB0::22::INSTR").Name);
+			Assert.False(saved.FindElement("GPIB0::22::INSTR").Disabled);
+			Assert.Null(saved.FindElement("GPIB0::5::INSTR"));
+			Assert.Null(saved.FindElement("ASRL1"));
+		}
+
+		[Fact]
+		public void PostedRemoveAndAddEventsRefreshTheNamedInstrumentAndAreLogged()
+		{
+			HostTests.Server();
+			ClearSavedConfiguration();
+			AceRun.Settings("ApplicationUtilities.AutoConfigurationEnabled", "True");
+			string table = IoPaths.InInstallFolder("devices.txt");
+			string devices = File.ReadAllText(table);
+			Appended log = new Appended("ace.log");
+			string removed = null;
+			string[] added = null;
+			try
+			{
+				Assert.Equal(0, AceRun.Main(new string[0], () =>
+				{
+					if (!Started()) return false;
+					File.WriteAllLines(table, devices.Split('\n').Where(l => !l.StartsWith("GPIB0::5::INSTR ")));
+					Post("remove:E3631A");
+					return true;
+				}, () =>
+				{
+					removed = Text("GPIB0::5::INSTR");
+					if (!removed.EndsWith("[failed]")) return false;
+					File.WriteAllText(table, devices + "GPIB0::9::INSTR *IDN? Maker,33220A,3,2.0\n");
+					Post("add:GPIB0::9::INSTR");
+					return true;
+				}, () =>
+				{
+					if (Node("GPIB0::9::INSTR") == null) return false;
+					added = Texts(Node("GPIB0"));
+					AceRun.Window.Close();
+					return true;
+				}));
+			}
+			finally
+			{
+				File.WriteAllText(table, devices);
+			}
+			Assert.Equal("E3631A (GPIB0::5::INSTR) [failed]", removed);
+			Assert.Equal(new[] { "34401A (GPIB0::22::INSTR)", "E3631A (GPIB0::5::INSTR)", "33220A (GPIB0::9::INSTR)" }, added);
+			Assert.Contains("[Configuration Event] remove:E3631A", log.ToString());
+			Assert.Contains("[Configuration Event] add:GPIB0::9::INSTR", log.ToString());
+		}
+
+		[Fact]
+		public void RemoteIoServerStartMarksTheSharedInterfacesAndStopClearsThem()
+		{
+			HostTests.Server();
+			ClearSavedConfiguration();
+			AceRun.Settings();
+			object shared = IoRegistry.ReadValue("RemoteIoSharedInterfaces", string.Empty);
+			IoRegistry.WriteValue("RemoteIoSharedInterfaces", "GPIB0");
+			Appended tools = new Appended("tools.log");
+			string gpibStarted = null, usbStarted = null, gpibStopped = null;
+			try
+			{
+				Assert.Equal(0, AceRun.Main(new string[0], () =>
+				{
+					if (!Started()) return false;
+					AceRun.Item("m_toolsRemoteIoServerStartMenuItem").PerformClick();
+					return true;
+				}, () =>
+				{
+					gpibStarted = Text("GPIB0");
+					if (!gpibStarted.EndsWith("[shared]")) return false;
+					usbStarted = Text("USB0");
+					AceRun.Item("m_toolsRemoteIoServerStopMenuItem").PerformClick();
+					return true;
+				}, () =>
+				{
+					gpibStopped = Text("GPIB0");
+					if (gpibStopped.EndsWith("[shared]")) return false;
+					AceRun.Window.Close();
+					return true;
+				}));
+			}
+			finally
+			{
+				IoRegistry.WriteValue("RemoteIoSharedInterfaces", shared);
+				if (HostTests.Request("lan") == "running") HostTests.Request("lan stop");
+			}
+			Assert.Equal("GPIB0 [shared]", gpibStarted);
+			Assert.Equal("USB0", usbStarted);
+			Assert.Equal("GPIB0", gpibStopped);
+			Assert.Contains("RemoteIoServer -start", tools.ToString());
+			Assert.Contains("RemoteIoServer -stop", tools.ToString());
+		}
+
+		[Fact]
+		public void VisaOpenReportWebPageAndSendCommandsOfTheGuidesContextMenuReachTheirInstruments()
+		{
+			HostTests.Server();
+			SaveGpibInstrument("GPIB0::5::INSTR", "Maker,E3631A,0,1.0", true);
+			AceRun.Settings("ApplicationUtilities.AutoConfigurationEnabled", "True");
+			Appended tools = new Appended("tools.log");
+			string[] expected = { "IExplore http://127.0.0.1/\n", "InteractiveIO GPIB0::22::INSTR\n" };
+			string report = null, log = null;
+
+			Assert.Equal(0, AceRun.Main(new string[0], () =>
+			{
+				if (!Started()) return false;
+				AceRun.Item("m_toolsVisaOpenReporttMenuItem").PerformClick();
+				return true;
+			}, () =>
+			{
+				ReportDialog dialog = AceRun.Open<ReportDialog>();
+				if (dialog == null) return false;
+				report = dialog.Controls.OfType<TextBox>().Single().Text;
+				return AceRun.Answer("VISA Open Report", "OK");
+			}, () =>
+			{
+				if (AceRun.Open<ReportDialog>() != null) return false;
+				Select("TCPIP0::127.0.0.1::inst0::INSTR");
+				AceRun.Item("m_instrumentWebInterfaceMenuItem").PerformClick();
+				Select("GPIB0::22::INSTR");
+				ContextMenu menu = AceRun.Window.ActiveGuideView.ContextMenu;
+				typeof(ContextMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { EventArgs.Empty });
+				menu.MenuItems.Cast<MenuItem>().Single(i => i.Text == ResMgr.GetString("MenuText_SendCommands")).PerformClick();
+				log = tools.Wait(expected).Replace("\r", "");
+				AceRun.Window.Close();
+				return true;
+			}));
+
+			string[] lines = report.Replace("\r", "").Split('\n');
+			Assert.Contains(lines, l => l.StartsWith("GPIB0::5::INSTR ") && l.EndsWith(" Ignored"));
+			Assert.Contains(lines, l => l.StartsWith("GPIB0::22::INSTR ") && l.EndsWith(" Opened: Agilent Technologies,34401A,MY41000001,11-5-2"));
+			Assert.All(expected, line => Assert.Contains(line, log));
 		}
 	}
 }
