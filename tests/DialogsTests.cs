@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Agilent.TMFramework.ApplicationBase.Datatypes;
 using Agilent.TMFramework.Connectivity;
+using Agilent.TMFramework.Connectivity.Explorer.Dialogs;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs.DriverUpdate;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs.IolsVersionUpdate;
 using Agilent.TMFramework.Connectivity.TaskGuide.Forms;
@@ -24,6 +25,25 @@ namespace Ace.Tests
 			ApplicationServices services = new ApplicationServices();
 			services.SettingsManager.InitializeSettings();
 			return services;
+		}
+		/// <summary>
+		/// True once the window is shown and its startup work (raised by its startup timer) has
+		/// run, so that a dialog opened from a menu is not interrupted by it.
+		/// </summary>
+		private static bool Started()
+		{
+			return AceRun.Window != null && !((Timer)typeof(ApplicationWindow).GetField("m_startupTimer", BindingFlags.NonPublic | BindingFlags.Instance)
+				.GetValue(AceRun.Window)).Enabled;
+		}
+		/// <summary>
+		/// True while the modal loop of a dialog shown with ShowDialog still runs. Mono takes a
+		/// closed dialog out of the open forms before its loop ends and may raise Idle in that
+		/// loop once more: a dialog opened there is nested in the ending loop, and the quit of a
+		/// window closed there goes to that loop, so the program does not end.
+		/// </summary>
+		private static bool ModalLoopRuns(Form dialog)
+		{
+			return dialog.Modal;
 		}
 
 		[Fact]
@@ -122,26 +142,6 @@ namespace Ace.Tests
 		}
 
 		[Fact]
-		public void VisaOptionsAreStoredInTheRegistryAndReadBack()
-		{
-			LoggingValue logging = VisaOption.Logging;
-			bool lockWait = VisaOption.DefaultLockWait;
-			try
-			{
-				VisaOption.Logging = LoggingValue.EventlogViewer;
-				VisaOption.DefaultLockWait = !lockWait;
-				Assert.Equal((int)LoggingValue.EventlogViewer, IoRegistry.ReadValue(VisaOption.LoggingValueName, null));
-				Assert.Equal(LoggingValue.EventlogViewer, VisaOption.Logging);
-				Assert.Equal(!lockWait, VisaOption.DefaultLockWait);
-			}
-			finally
-			{
-				VisaOption.Logging = logging;
-				VisaOption.DefaultLockWait = lockWait;
-			}
-		}
-
-		[Fact]
 		public void ToolsItemsStartTheirToolsWithTheCodesArgumentsAndAMissingToolGreysItsItem()
 		{
 			HostTests.Server();
@@ -213,6 +213,111 @@ namespace Ace.Tests
 			}
 			Assert.All(expected, line => Assert.Contains(line, log));
 			Assert.False(guideVisible);
+		}
+
+		[Fact]
+		public void OptionsOkStoresTheVisaPxiAndAutoOptionsAndCancelKeepsThem()
+		{
+			HostTests.Server();
+			AceRun.Settings();
+			// OK also stores the 488 library's state; those values are restored with the options.
+			string[] names = { VisaOption.LoggingValueName, VisaOption.DefaultLockWaitValueName, "LegacyPxiVisaAddressFormat", "Gpib32Status", "Gpib32StatusSysWow64" };
+			object[] before = names.Select(n => IoRegistry.ReadValue(n, 0)).ToArray();
+			ApplicationOptionsDialog dialog = null;
+			Func<string, ButtonBase> control = name => (ButtonBase)typeof(ApplicationOptionsDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+			Action<bool, string, string, string> set = (autoDiscovery, logging, lockWait, pxi) =>
+			{
+				((CheckBox)control("m_optionDlgAutoDiscoveryCheckBox")).Checked = autoDiscovery;
+				((CheckBox)control("m_optionDlgAutoConfigCheckBox")).Checked = !autoDiscovery;
+				foreach (string name in new[] { logging, lockWait, pxi }) ((RadioButton)control(name)).Checked = true;
+			};
+			bool reopened = false;
+			try
+			{
+				Assert.Equal(0, AceRun.Main(new string[0], () =>
+				{
+					if (!Started()) return false;
+					AceRun.Item("m_toolsOptionsMenuItem").PerformClick();
+					return true;
+				}, () =>
+				{
+					if ((dialog = AceRun.Open<ApplicationOptionsDialog>()) == null) return false;
+					set(true, "m_loggingEViewerRadioButton", "m_trueLockwaitRadioButton", "m_pxiLegacyFormatRadioButton");
+					return AceRun.Answer(dialog.Text, "OK");
+				}, () =>
+				{
+					if (ModalLoopRuns(dialog)) return false;
+					AceRun.Item("m_toolsOptionsMenuItem").PerformClick();
+					return true;
+				}, () =>
+				{
+					if ((dialog = AceRun.Open<ApplicationOptionsDialog>()) == null) return false;
+					reopened = ((CheckBox)control("m_optionDlgAutoDiscoveryCheckBox")).Checked && !((CheckBox)control("m_optionDlgAutoConfigCheckBox")).Checked
+						&& new[] { "m_loggingEViewerRadioButton", "m_trueLockwaitRadioButton", "m_pxiLegacyFormatRadioButton" }.All(n => ((RadioButton)control(n)).Checked);
+					set(false, "m_loggingDWindowRadioButton", "m_falseLockwaitRadioButton", "m_pxiStandardFormatRadioButton");
+					return AceRun.Answer(dialog.Text, "Cancel");
+				}, () =>
+				{
+					if (ModalLoopRuns(dialog)) return false;
+					AceRun.Window.Close();
+					return true;
+				}));
+				Assert.True(reopened);
+				Assert.Equal(LoggingValue.EventlogViewer, VisaOption.Logging);
+				Assert.True(VisaOption.DefaultLockWait);
+				Assert.True(IoRegistry.IsLegacyPxiVisaAddressFormat);
+				Settings saved = new SettingsManager().UserSettings;
+				saved.LoadSettings();
+				Assert.Equal("True", saved.GetValue("ApplicationUtilities.AutoDiscoveryEnabled"));
+				Assert.Equal("False", saved.GetValue("ApplicationUtilities.AutoConfigurationEnabled"));
+			}
+			finally
+			{
+				for (int i = 0; i < names.Length; i++) IoRegistry.WriteValue(names[i], before[i]);
+			}
+		}
+
+		[Fact]
+		public void WelcomeWindowOkSavesItsStartupChoiceAndAboutShowsTheInstalledVersionAndVisaState()
+		{
+			HostTests.Server();
+			AceRun.Settings();
+			Form dialog = null;
+			string version = null, text = null;
+
+			Assert.Equal(0, AceRun.Main(new string[0], () =>
+			{
+				if (!Started()) return false;
+				AceRun.Item("m_viewWelcomeWindowMenuItem").PerformClick();
+				return true;
+			}, () =>
+			{
+				if ((dialog = AceRun.Open<WelcomeWindow>()) == null) return false;
+				dialog.Controls.OfType<CheckBox>().Single().Checked = true;
+				return AceRun.Answer(dialog.Text, "OK");
+			}, () =>
+			{
+				if (ModalLoopRuns(dialog)) return false;
+				AceRun.Item("m_helpAboutMenuItem").PerformClick();
+				return true;
+			}, () =>
+			{
+				if ((dialog = AceRun.Open<AboutBoxForm>()) == null) return false;
+				version = dialog.Controls.OfType<Label>().Single().Text;
+				text = dialog.Controls.OfType<TextBox>().Single().Text;
+				return AceRun.Answer(dialog.Text, "OK");
+			}, () =>
+			{
+				if (ModalLoopRuns(dialog)) return false;
+				AceRun.Window.Close();
+				return true;
+			}));
+			Settings saved = new SettingsManager().UserSettings;
+			saved.LoadSettings();
+			Assert.Equal("True", saved.GetValue("Application.ShowWelcomeWindow"));
+			Assert.Equal("Version 18.1.0", version);
+			Assert.Contains(string.Format(ResMgr.GetString("Status_AgilentVisaPrimary"), "18.1.0"), text);
+			Assert.DoesNotContain("{0}", text);
 		}
 	}
 }
