@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -12,9 +13,8 @@ namespace Ace.Tests
 {
 	/// <summary>
 	/// Runs ApplicationMain.Main on an STA thread as the program's own start does. The steps run
-	/// one after the other on the idle of its message loops: a step runs again at the next idle
-	/// until it returns true, and the step after one that opens a modal dialog runs in the
-	/// dialog's loop.
+	/// one after the other on the idle of its message loops: a step runs again until it returns
+	/// true, and the step after one that opens a modal dialog runs in the dialog's loop.
 	/// </summary>
 	static class AceRun
 	{
@@ -22,14 +22,30 @@ namespace Ace.Tests
 		{
 			int result = -1;
 			int next = 0;
-			EventHandler idle = (s, e) =>
-			{
-				if (next >= steps.Length) return;
-				int current = next++;
-				if (!steps[current]()) next = current;
-			};
 			Thread thread = new Thread(() =>
 			{
+				// A step that is not ready yet runs again after a short wait, though no other message comes.
+				System.Windows.Forms.Timer retry = new System.Windows.Forms.Timer { Interval = 50 };
+				retry.Tick += (s, e) => retry.Stop();
+				// Mono takes a closed dialog out of the open forms before its modal loop ends, and may
+				// raise Idle in that loop once more: a step waits until the loop has returned, so that
+				// what it opens or closes is not nested in the ending loop.
+				List<Form> dialogs = new List<Form>();
+				EventHandler idle = (s, e) =>
+				{
+					dialogs.AddRange(Application.OpenForms.Cast<Form>().Where(f => f.Modal).Except(dialogs).ToArray());
+					dialogs.RemoveAll(d => !d.Modal);
+					if (next >= steps.Length) return;
+					if (dialogs.Except(Application.OpenForms.Cast<Form>()).Any())
+					{
+						retry.Start();
+						return;
+					}
+					int current = next++;
+					if (steps[current]()) return;
+					next = current;
+					retry.Start();
+				};
 				Application.Idle += idle;
 				try
 				{
@@ -38,6 +54,7 @@ namespace Ace.Tests
 				finally
 				{
 					Application.Idle -= idle;
+					retry.Dispose();
 				}
 			});
 			thread.SetApartmentState(ApartmentState.STA);
@@ -75,14 +92,17 @@ namespace Ace.Tests
 		}
 
 		/// <summary>
-		/// The main window once it is shown, else null.
+		/// The main window once it is shown and its startup work (raised by its startup timer) has
+		/// begun, else null.
 		/// </summary>
 		public static ApplicationWindow Window
 		{
 			get
 			{
 				ApplicationWindow window = ApplicationMain.m_applicationWindow;
-				return window != null && !window.IsDisposed && window.Visible ? window : null;
+				if (window == null || window.IsDisposed || !window.Visible) return null;
+				FieldInfo startup = typeof(ApplicationWindow).GetField("m_startupTimer", BindingFlags.NonPublic | BindingFlags.Instance);
+				return ((System.Windows.Forms.Timer)startup.GetValue(window)).Enabled ? null : window;
 			}
 		}
 
@@ -123,17 +143,17 @@ namespace Ace.Tests
 		}
 
 		/// <summary>
-		/// Clicks the button with that text on the open form whose title is given (a message box's
+		/// Clicks the button with that text on the shown form whose title is given (a message box's
 		/// too); true when it did.
 		/// </summary>
 		public static bool Answer(string title, string button)
 		{
 			Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title);
-			Button found = form == null ? null : Buttons(form).FirstOrDefault(b => b.Text.Replace("&", "") == button);
+			Button found = form == null ? null : Buttons(form).FirstOrDefault(b => b.Text.Replace("&", "") == button && b.CanSelect);
 			if (found != null) found.PerformClick();
 			return found != null;
 		}
-		private static System.Collections.Generic.IEnumerable<Button> Buttons(Control control)
+		private static IEnumerable<Button> Buttons(Control control)
 		{
 			return control.Controls.OfType<Button>().Concat(control.Controls.Cast<Control>().SelectMany(Buttons));
 		}

@@ -26,25 +26,6 @@ namespace Ace.Tests
 			services.SettingsManager.InitializeSettings();
 			return services;
 		}
-		/// <summary>
-		/// True once the window is shown and its startup work (raised by its startup timer) has
-		/// run, so that a dialog opened from a menu is not interrupted by it.
-		/// </summary>
-		private static bool Started()
-		{
-			return AceRun.Window != null && !((Timer)typeof(ApplicationWindow).GetField("m_startupTimer", BindingFlags.NonPublic | BindingFlags.Instance)
-				.GetValue(AceRun.Window)).Enabled;
-		}
-		/// <summary>
-		/// True while the modal loop of a dialog shown with ShowDialog still runs. Mono takes a
-		/// closed dialog out of the open forms before its loop ends and may raise Idle in that
-		/// loop once more: a dialog opened there is nested in the ending loop, and the quit of a
-		/// window closed there goes to that loop, so the program does not end.
-		/// </summary>
-		private static bool ModalLoopRuns(Form dialog)
-		{
-			return dialog.Modal;
-		}
 
 		[Fact]
 		public void TaskGuideLinksOfAnInterfaceRaiseTheirTasksForTheNode()
@@ -236,7 +217,7 @@ namespace Ace.Tests
 			{
 				Assert.Equal(0, AceRun.Main(new string[0], () =>
 				{
-					if (!Started()) return false;
+					if (AceRun.Window == null) return false;
 					AceRun.Item("m_toolsOptionsMenuItem").PerformClick();
 					return true;
 				}, () =>
@@ -246,7 +227,7 @@ namespace Ace.Tests
 					return AceRun.Answer(dialog.Text, "OK");
 				}, () =>
 				{
-					if (ModalLoopRuns(dialog)) return false;
+					if (dialog.Visible) return false;
 					AceRun.Item("m_toolsOptionsMenuItem").PerformClick();
 					return true;
 				}, () =>
@@ -258,7 +239,7 @@ namespace Ace.Tests
 					return AceRun.Answer(dialog.Text, "Cancel");
 				}, () =>
 				{
-					if (ModalLoopRuns(dialog)) return false;
+					if (dialog.Visible) return false;
 					AceRun.Window.Close();
 					return true;
 				}));
@@ -287,7 +268,7 @@ namespace Ace.Tests
 
 			Assert.Equal(0, AceRun.Main(new string[0], () =>
 			{
-				if (!Started()) return false;
+				if (AceRun.Window == null) return false;
 				AceRun.Item("m_viewWelcomeWindowMenuItem").PerformClick();
 				return true;
 			}, () =>
@@ -297,7 +278,7 @@ namespace Ace.Tests
 				return AceRun.Answer(dialog.Text, "OK");
 			}, () =>
 			{
-				if (ModalLoopRuns(dialog)) return false;
+				if (dialog.Visible) return false;
 				AceRun.Item("m_helpAboutMenuItem").PerformClick();
 				return true;
 			}, () =>
@@ -308,7 +289,7 @@ namespace Ace.Tests
 				return AceRun.Answer(dialog.Text, "OK");
 			}, () =>
 			{
-				if (ModalLoopRuns(dialog)) return false;
+				if (dialog.Visible) return false;
 				AceRun.Window.Close();
 				return true;
 			}));

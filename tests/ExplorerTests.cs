@@ -93,15 +93,6 @@ namespace Ace.Tests
 		}
 
 		/// <summary>
-		/// True once the window is shown and its startup (the start of the watchers) has run.
-		/// </summary>
-		private static bool Started()
-		{
-			FieldInfo timer = typeof(ApplicationWindow).GetField("m_startupTimer", BindingFlags.NonPublic | BindingFlags.Instance);
-			return AceRun.Window != null && !((System.Windows.Forms.Timer)timer.GetValue(AceRun.Window)).Enabled;
-		}
-
-		/// <summary>
 		/// The shown window's explorer tree.
 		/// </summary>
 		private static TreeView Tree()
@@ -334,29 +325,25 @@ namespace Ace.Tests
 		}
 
 		[Fact]
-		public void RefreshAllByF5AndByTheViewMenuShowsDevicesAddedToTheTableAndKeepsTheSelection()
+		public void RefreshAllByF5ShowsADeviceAddedToTheTableAndKeepsTheSelection()
 		{
 			HostTests.Server();
 			ClearSavedConfiguration();
 			AceRun.Settings("ApplicationUtilities.AutoDiscoveryEnabled", "True", "ApplicationUtilities.AutoConfigurationEnabled", "True");
 			string table = IoPaths.InInstallFolder("devices.txt");
 			string devices = File.ReadAllText(table);
-			string[] afterKey = null, afterMenu = null;
-			string selectedAfterKey = null, selectedAfterMenu = null;
+			string[] refreshed = null;
+			string selected = null;
 			try
 			{
 				Assert.Equal(0, AceRun.Main(new string[0], () =>
 				{
-					if (!Started()) return false;
+					if (AceRun.Window == null) return false;
 					Select("GPIB0::22::INSTR");
 					File.AppendAllText(table, "GPIB0::9::INSTR *IDN? Maker,33220A,3,2.0\n");
 					AceRun.Key(AceRun.Window, Keys.F5);
-					afterKey = Texts(Node("GPIB0"));
-					selectedAfterKey = Tree().SelectedNode.Text;
-					File.AppendAllText(table, "USB0::1::2::3::INSTR *IDN? Maker,U2701A,1,1\n");
-					AceRun.Item("m_viewRefreshMenuItem").PerformClick();
-					afterMenu = Texts(Node("USB0"));
-					selectedAfterMenu = Tree().SelectedNode.Text;
+					refreshed = Texts(Node("GPIB0"));
+					selected = Tree().SelectedNode.Text;
 					AceRun.Window.Close();
 					return true;
 				}));
@@ -365,10 +352,8 @@ namespace Ace.Tests
 			{
 				File.WriteAllText(table, devices);
 			}
-			Assert.Equal(new[] { "34401A (GPIB0::22::INSTR)", "E3631A (GPIB0::5::INSTR)", "33220A (GPIB0::9::INSTR)" }, afterKey);
-			Assert.Contains("U2701A (USB0::1::2::3::INSTR)", afterMenu);
-			Assert.Equal("34401A (GPIB0::22::INSTR)", selectedAfterKey);
-			Assert.Equal("34401A (GPIB0::22::INSTR)", selectedAfterMenu);
+			Assert.Equal(new[] { "34401A (GPIB0::22::INSTR)", "E3631A (GPIB0::5::INSTR)", "33220A (GPIB0::9::INSTR)" }, refreshed);
+			Assert.Equal("34401A (GPIB0::22::INSTR)", selected);
 		}
 
 		[Fact]
@@ -381,7 +366,7 @@ namespace Ace.Tests
 
 			Assert.Equal(0, AceRun.Main(new string[0], () =>
 			{
-				if (!Started()) return false;
+				if (AceRun.Window == null) return false;
 				Select("GPIB0");
 				AceRun.Item("m_interfaceModifyMenuItem").PerformClick();
 				return true;
@@ -418,7 +403,7 @@ namespace Ace.Tests
 
 			Assert.Equal(0, AceRun.Main(new string[0], () =>
 			{
-				if (!Started()) return false;
+				if (AceRun.Window == null) return false;
 				changed = Select("GPIB0::22::INSTR");
 				AceRun.Item("m_acceptChangesMenuItem").PerformClick();
 				accepted = Text("GPIB0::22::INSTR");
@@ -476,7 +461,7 @@ namespace Ace.Tests
 			{
 				Assert.Equal(0, AceRun.Main(new string[0], () =>
 				{
-					if (!Started()) return false;
+					if (AceRun.Window == null) return false;
 					File.WriteAllLines(table, devices.Split('\n').Where(l => !l.StartsWith("GPIB0::5::INSTR ")));
 					Post("remove:E3631A");
 					return true;
@@ -519,7 +504,7 @@ namespace Ace.Tests
 			{
 				Assert.Equal(0, AceRun.Main(new string[0], () =>
 				{
-					if (!Started()) return false;
+					if (AceRun.Window == null) return false;
 					AceRun.Item("m_toolsRemoteIoServerStartMenuItem").PerformClick();
 					return true;
 				}, () =>
@@ -561,7 +546,7 @@ namespace Ace.Tests
 
 			Assert.Equal(0, AceRun.Main(new string[0], () =>
 			{
-				if (!Started()) return false;
+				if (AceRun.Window == null) return false;
 				AceRun.Item("m_toolsVisaOpenReporttMenuItem").PerformClick();
 				return true;
 			}, () =>

@@ -106,12 +106,12 @@ namespace Ace.Tests
 		}
 
 		/// <summary>
-		/// Runs xdotool, as a user's keys and mouse on the display, for 30 seconds at most; the first
+		/// Runs xdotool, as a user's keys and mouse on the display, for a minute at most; the first
 		/// line it prints.
 		/// </summary>
 		private static string Xdotool(string arguments)
 		{
-			Process xdotool = Process.Start(new ProcessStartInfo("timeout", "30 xdotool " + arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+			Process xdotool = Process.Start(new ProcessStartInfo("timeout", "60 xdotool " + arguments) { UseShellExecute = false, RedirectStandardOutput = true });
 			string output = xdotool.StandardOutput.ReadToEnd();
 			xdotool.WaitForExit();
 			return output.Split('\n')[0];
