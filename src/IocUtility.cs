@@ -171,13 +171,14 @@ namespace Agilent.TMFramework.Connectivity
 					else if (line.StartsWith("config ")) s_configEvents.Add(line.Substring("config ".Length));
 				}
 			}
-			catch (ThreadAbortException)
-			{
-				// The abort that ends the watcher with the program is no error.
-			}
 			catch (Exception exception)
 			{
-				IoLog.Error(exception.Message, "IocUtility.ReadEvents");
+				// The abort that ends the watcher with the program (the stream reports it as its
+				// inner exception) is no error.
+				if (!(exception is ThreadAbortException) && !(exception.InnerException is ThreadAbortException))
+				{
+					IoLog.Error(exception.Message, "IocUtility.ReadEvents");
+				}
 			}
 		}
 		/// <summary>
