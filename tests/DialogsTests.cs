@@ -197,7 +197,7 @@ namespace Ace.Tests
 		}
 
 		[Fact]
-		public void OptionsOkStoresTheVisaPxiAndAutoOptionsAndCancelKeepsThem()
+		public void OptionsOkStoresTheVisaPxiAndAutoOptionsCancelKeepsThemAndF1ShowsTheirHelp()
 		{
 			HostTests.Server();
 			AceRun.Settings();
@@ -213,6 +213,8 @@ namespace Ace.Tests
 				foreach (string name in new[] { logging, lockWait, pxi }) ((RadioButton)control(name)).Checked = true;
 			};
 			bool reopened = false;
+			Appended tools = new Appended("tools.log");
+			string help = null;
 			try
 			{
 				Assert.Equal(0, AceRun.Main(new string[0], () =>
@@ -223,6 +225,8 @@ namespace Ace.Tests
 				}, () =>
 				{
 					if ((dialog = AceRun.Open<ApplicationOptionsDialog>()) == null) return false;
+					AceRun.Key(dialog, Keys.F1);
+					help = tools.Wait("KeywordIndex options dialog");
 					set(true, "m_loggingEViewerRadioButton", "m_trueLockwaitRadioButton", "m_pxiLegacyFormatRadioButton");
 					return AceRun.Answer(dialog.Text, "OK");
 				}, () =>
@@ -244,6 +248,7 @@ namespace Ace.Tests
 					return true;
 				}));
 				Assert.True(reopened);
+				Assert.Contains("HelpViewer " + IoPaths.AceHelpFile + " KeywordIndex options dialog", help);
 				Assert.Equal(LoggingValue.EventlogViewer, VisaOption.Logging);
 				Assert.True(VisaOption.DefaultLockWait);
 				Assert.True(IoRegistry.IsLegacyPxiVisaAddressFormat);
