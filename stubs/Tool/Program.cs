@@ -22,7 +22,8 @@ namespace Tool
 			string name = Path.GetFileNameWithoutExtension(typeof(Program).Assembly.Location);
 			string folder = Environment.GetEnvironmentVariable("ACE_DATA_PATH");
 			if (string.IsNullOrEmpty(folder)) folder = AppDomain.CurrentDomain.BaseDirectory;
-			// Tools started together append one at a time: the one that creates tools.lock writes.
+			// Tools started together append one at a time: the one that creates tools.lock writes (a
+			// lock left by a tool that was ended while it wrote is taken away after two seconds).
 			string lockFile = Path.Combine(folder, "tools.lock");
 			for (int i = 0; ; i++)
 			{
@@ -33,6 +34,7 @@ namespace Tool
 				}
 				catch (IOException) when (i < 200)
 				{
+					if (File.GetLastWriteTimeUtc(lockFile) < DateTime.UtcNow.AddSeconds(-2)) File.Delete(lockFile);
 					Thread.Sleep(25);
 				}
 			}
