@@ -169,20 +169,29 @@ namespace Ace.Tests
 		public void ChangesAreSavedAndLoadedAfterARestart()
 		{
 			ClearSavedConfiguration();
-			IocContextController controller = Start(Bus("GPIB0::22::INSTR", "Maker,34401A,1,1.0"));
+			FakeBus bus = Bus("GPIB0::22::INSTR", "Maker,34401A,1,1.0", "GPIB0::5::INSTR", "Maker,E3631A,0,1.0");
+			IocContextController controller = Start(bus);
 			IocInstrument meter = (IocInstrument)controller.MasterModel.FindElement("GPIB0::22::INSTR");
 			controller.DisableResource(new IxTreeNode(meter));
 			controller.AddVisaAlias(meter, "dmm");
 			controller.MasterModel.FindElement("GPIB0").Properties[IocInterface.SiclInterfaceId] = "hpib7";
+			bus.Idn["GPIB0::5::INSTR"] = "Maker,E3631A,0,2.0";
+			controller.DiscoverAll(null, null, null);
 			controller.SaveAll();
 
-			IocMasterModel loaded = Start(Bus()).MasterModel;
+			controller = Start(bus);
+			IocMasterModel loaded = controller.MasterModel;
+			IocElement supply = loaded.FindElement("GPIB0::5::INSTR");
+			Assert.True(supply.Warning);
 			IocInstrument again = (IocInstrument)loaded.FindElement("GPIB0::22::INSTR");
 			Assert.True(again.Disabled);
 			Assert.False(again.Failed);
 			Assert.Equal("Maker,34401A,1,1.0", again.Idn);
 			Assert.Equal(again.HashKey, loaded.FindElement("dmm").ParentHashKey);
 			Assert.Equal("hpib7", loaded.FindElement("GPIB0").Properties[IocInterface.SiclInterfaceId]);
+			controller.ClearResource(new IxTreeNode(supply));
+			controller.SaveAll();
+			Assert.False(Start(bus).MasterModel.FindElement("GPIB0::5::INSTR").Warning);
 		}
 
 		[Fact]

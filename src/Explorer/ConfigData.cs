@@ -66,6 +66,7 @@ namespace Agilent.TMFramework.Connectivity
 						if (element == null) continue;
 						element.Name = (string)entry.GetValue("Name", element.Name);
 						element.Disabled = (string)entry.GetValue("Disabled", "0") == "1";
+						element.Warning = (string)entry.GetValue("Warning", "0") == "1";
 						foreach (string valueName in entry.GetValueNames())
 						{
 							if (valueName.StartsWith(PropertyPrefix))
@@ -95,6 +96,7 @@ namespace Agilent.TMFramework.Connectivity
 						entry.SetValue("Parent", element.ParentHashKey);
 						entry.SetValue("Name", element.Name);
 						entry.SetValue("Disabled", element.Disabled ? "1" : "0");
+						entry.SetValue("Warning", element.Warning ? "1" : "0");
 						if (element is IocInterface) entry.SetValue("InterfaceType", ((IocInterface)element).InterfaceType);
 						if (element is IocInstrument) entry.SetValue("Idn", ((IocInstrument)element).Idn ?? string.Empty);
 						foreach (KeyValuePair<string, string> property in element.Properties)
