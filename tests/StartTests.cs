@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Agilent.TMFramework.Connectivity;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs;
@@ -118,6 +119,17 @@ namespace Ace.Tests
 		}
 
 		/// <summary>
+		/// The visible window with this title, looked for over a minute at most: xdotool's search ends
+		/// with an X error when a window (the splash) goes away while it looks.
+		/// </summary>
+		private static string Search(string title)
+		{
+			string window = string.Empty;
+			for (int i = 0; i < 120 && window.Length == 0; i++, Thread.Sleep(500)) window = Xdotool("search --onlyvisible --name \"^" + title + "$\"");
+			return window;
+		}
+
+		/// <summary>
 		/// The program's own test of the error report: the options dialog's picture double-clicked twice.
 		/// </summary>
 		[Fact]
@@ -129,7 +141,7 @@ namespace Ace.Tests
 			Process ace = AceRun.Start("");
 			try
 			{
-				string window = Xdotool("search --sync --onlyvisible --name \"^Instrument I/O Configuration$\"");
+				string window = Search("Instrument I/O Configuration");
 				string options = string.Empty;
 				for (int i = 0; i < 20 && options.Length == 0; i++)
 				{
@@ -138,7 +150,7 @@ namespace Ace.Tests
 				}
 				Xdotool("windowfocus " + options + " key ctrl+Tab sleep 0.5 mousemove --window " + options
 					+ " 52 78 click --repeat 2 --delay 80 1 sleep 0.5 click --repeat 2 --delay 80 1");
-				string report = Xdotool("search --sync --onlyvisible --name \"^" + ResMgr.GetString("Application_ApplicationName") + " Error Report$\"");
+				string report = Search(ResMgr.GetString("Application_ApplicationName") + " Error Report");
 				Xdotool("windowfocus " + report + " key Return");
 				Assert.Equal((int)ApplicationStatus.UnhandledException, AceRun.ExitCode(ace));
 			}
