@@ -139,9 +139,8 @@ namespace Agilent.TMFramework.Connectivity
 		}
 		public IocElement SelectedIocElement
 		{
-			// This property is only valid after a selection event. m_selectedIxTreeNode starts
-			// null, and the node is dereferenced directly.
-			get { return m_selectedIxTreeNode.IocElement; }
+			// Null until the first selection event: m_selectedIxTreeNode starts null.
+			get { return m_selectedIxTreeNode == null ? null : m_selectedIxTreeNode.IocElement; }
 		}
 		public IContextController ServiceInstance
 		{
@@ -289,7 +288,7 @@ namespace Agilent.TMFramework.Connectivity
                     {
                         //example: "winInstrDisplayRevs:	12.1.15724 = B"
                         string[] pair = lines[i].Split(':');
-                        if (string.IsNullOrEmpty(pair[1]))
+                        if (pair.Length < 2 || string.IsNullOrEmpty(pair[1]))
                         {
                             //this scenario can happen when an older installer is run which does not have registry/file
                             //and causes this code to run because the machine has version key (appX = D) but with no version 
@@ -423,6 +422,7 @@ namespace Agilent.TMFramework.Connectivity
 					showIt = dialog.ShowWelcomeWindow;
 					m_settings.UserSettings.SetValue("Application.ShowWelcomeWindow", showIt.ToString());
 				}
+				dialog.Dispose();
 			}
 		}
 		private void ShowInstallInformationDialog()
@@ -589,6 +589,7 @@ namespace Agilent.TMFramework.Connectivity
 			{
 				ApplicationOptionsDialog dialog = this.CreateApplicationOptionsDialog();
                 dialog.ShowDialog(m_applicationWindow);
+                dialog.Dispose();
 			}
 			catch (Exception exception)
 			{
@@ -646,6 +647,7 @@ namespace Agilent.TMFramework.Connectivity
 				ApplicationOptionsDialog dialog = this.CreateApplicationOptionsDialog();
 				dialog.Show488Tab();
                 dialog.ShowDialog(m_applicationWindow);
+                dialog.Dispose();
 			}
 			catch (Exception exception)
 			{
@@ -665,9 +667,8 @@ namespace Agilent.TMFramework.Connectivity
 		}
 		/// <summary>
 		/// The file must exist and the PDF reader registry entry must be present. The file then
-		/// opens through its shell association. A null return from Process.Start (no new process
-		/// started) counts as failure and shows the warning. Started processes are recorded so
-		/// shutdown can end them.
+		/// opens through its shell association. A null return from Process.Start (a reader already
+		/// running opened it) is no failure. Started processes are recorded so shutdown can end them.
 		/// </summary>
 		private void ShowPdfHelpManual(string helpFilePath, string helpFileTitle)
 		{
@@ -681,8 +682,8 @@ namespace Agilent.TMFramework.Connectivity
 					if (process != null)
 					{
 						m_processList.Add(process);
-						success = true;
 					}
+					success = true;
 				}
 			}
 			catch(Exception exception)

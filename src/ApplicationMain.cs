@@ -45,10 +45,15 @@ namespace Agilent.TMFramework.Connectivity
                 else
                 {
                     reg.SetValue("SilentConfigurationActive", "1");
-                    result = (int)RunApplicationSilent(args);
-                    // The flag is reset only when RunApplicationSilent returns normally. If it
-                    // throws, the registry value stays at "1".
-                    reg.SetValue("SilentConfigurationActive", "0");
+                    // The flag is reset also when RunApplicationSilent throws.
+                    try
+                    {
+                        result = (int)RunApplicationSilent(args);
+                    }
+                    finally
+                    {
+                        reg.SetValue("SilentConfigurationActive", "0");
+                    }
                 }
             }
             return result;
@@ -416,7 +421,7 @@ namespace Agilent.TMFramework.Connectivity
             // fail.
             s_exceptionCaught = true;
             // The main window is hidden so the report dialog is not covered by the TopMost window.
-            if (ApplicationMain.m_applicationWindow != null) ApplicationMain.m_applicationWindow.Hide();
+            if (ApplicationMain.m_applicationWindow != null) OnWindowThread(ApplicationMain.m_applicationWindow.Hide);
 
             Agilent.TMFramework.InternalUtils.WinForms.ErrorReporter reporter =
                 new Agilent.TMFramework.InternalUtils.WinForms.ErrorReporter("IO_Libraries:ErrorReport@reports.example",
@@ -425,7 +430,7 @@ namespace Agilent.TMFramework.Connectivity
                 new Agilent.TMFramework.InternalUtils.WinForms.ErrorReporterForm(reporter);
             form.ShowDialog();
 
-            if (ApplicationMain.m_applicationWindow != null) ApplicationMain.m_applicationWindow.Dispose();
+            if (ApplicationMain.m_applicationWindow != null) OnWindowThread(ApplicationMain.m_applicationWindow.Dispose);
 
             IoLog.Error(ex.ToString(), "ApplicationExceptionHandlers.HandleException");
            
@@ -436,6 +441,14 @@ namespace Agilent.TMFramework.Connectivity
             {
                 if (Application.OpenForms.Count == 0) Environment.Exit((int)ApplicationStatus.UnhandledException);
             };
+        }
+        /// <summary>
+        /// An exception on a worker thread is handled on that thread; the window is changed on its own.
+        /// </summary>
+        private static void OnWindowThread(MethodInvoker action)
+        {
+            if (ApplicationMain.m_applicationWindow.InvokeRequired) ApplicationMain.m_applicationWindow.Invoke(action);
+            else action();
         }
     }
     /// <summary>

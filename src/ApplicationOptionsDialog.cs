@@ -143,7 +143,7 @@ namespace Agilent.TMFramework.Connectivity
 		{
 			// Close runs before Dispose so the form closes while its handles still exist.
 			this.Close();
-			SendApplicationEvent -= new ApplicationEventHandler(this.ReceiveApplicationEvent);
+			m_failedEnable488Dialog.SendApplicationEvent -= new ApplicationEventHandler(this.ReceiveApplicationEvent);
 			Dispose();
 		}
 
@@ -261,8 +261,12 @@ namespace Agilent.TMFramework.Connectivity
 				m_useNicCheckBox.Checked = false;
 			}
 
-			m_failedEnable488Dialog = new FailedToEnableDisable488Dialog(m_help);
-			m_failedEnable488Dialog.SendApplicationEvent += new ApplicationEventHandler(this.ReceiveApplicationEvent);
+			// One failure dialog serves the dialog's life, though the state is loaded twice.
+			if (m_failedEnable488Dialog == null)
+			{
+				m_failedEnable488Dialog = new FailedToEnableDisable488Dialog(m_help);
+				m_failedEnable488Dialog.SendApplicationEvent += new ApplicationEventHandler(this.ReceiveApplicationEvent);
+			}
 
 			// Both are set explicitly, which replaces the designer default of legacy being
 			// checked.
@@ -362,8 +366,12 @@ namespace Agilent.TMFramework.Connectivity
 								IoRegistry.Gpib32StatusSysWow64 = (int)Gpib32Status.AgtEnableName;
 								rename64DllOn = true;
 							}
-							else	// Interpretation of rename failed, raise dialog to user to run diagnosis tool.
+							else	// Interpretation of rename failed, raise dialog to user to run diagnosis tool. Rollback system32.
 							{
+								if (IocUtility.RenameGpib32Dll(IocUtility.DisableGpib32Name))
+								{
+									IoRegistry.Gpib32Status = oldGpib32Status;
+								}
 								try
 								{
 									m_failedEnable488Dialog.MessageStr = ResMgr.GetString("Agt488EnableFailure");
@@ -385,8 +393,7 @@ namespace Agilent.TMFramework.Connectivity
 							else	// Interpretation of rename failed, raise dialog to user to run diagnosis tool. Rollback system32.
 							{
 								// Rollback renames system32 back to the disable name and restores
-								// the saved status. Only this branch rolls back. A SysWow64
-								// failure in the no-driver branch leaves system32 as it is.
+								// the saved status.
 								if (IocUtility.RenameGpib32Dll(IocUtility.DisableGpib32Name))
 								{
 									enableStateOn = false;
@@ -600,9 +607,13 @@ namespace Agilent.TMFramework.Connectivity
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && m_components != null)
+			if (disposing && components != null)
 			{
-				m_components.Dispose();
+				components.Dispose();
+			}
+			if (disposing && m_failedEnable488Dialog != null)
+			{
+				m_failedEnable488Dialog.Dispose();
 			}
 			base.Dispose(disposing);
 		}

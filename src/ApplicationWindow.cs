@@ -1580,9 +1580,9 @@ public class ApplicationWindow : System.Windows.Forms.Form
             }
         }
 
-        // The root system allows no modify, rename, delete or ignore, and it returns early. The
-        // PXI and type checks below never run for it.
-        if (selected is IocSystem)
+        // The root system, like no selection at all, allows no modify, rename, delete or ignore,
+        // and it returns early. The PXI and type checks below never run for it.
+        if (selected == null || selected is IocSystem)
         {
             m_interfaceModifyMenuItem.Enabled = false;
             m_instrumentDeleteMenuItem.Enabled = false;
@@ -2136,8 +2136,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
     private void m_toolbar_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
     {
         // The clicked button is mapped back to its position, so this switch depends on
-        // ToolbarButtonIndex matching the button order. EditAlias has no case, so clicking it does
-        // nothing here.
+        // ToolbarButtonIndex matching the button order. EditAlias is the Add VISA Alias button.
         switch ((ToolbarButtonIndex)m_toolbar.Buttons.IndexOf(e.Button))
         {
             case ToolbarButtonIndex.Refresh:
@@ -2163,6 +2162,9 @@ public class ApplicationWindow : System.Windows.Forms.Form
                 break;
             case ToolbarButtonIndex.AddInterface:
                 OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.AddInterface, null));
+                break;
+            case ToolbarButtonIndex.EditAlias:
+                OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.AddVisaAlias, null));
                 break;
             case ToolbarButtonIndex.UpdateDrivers:
                 OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.UpdateDrivers, null));
