@@ -451,7 +451,7 @@ namespace Agilent.TMFramework.Connectivity
 			StreamReader textIn = null;
 			StringBuilder sbi = new StringBuilder();
 
-			string S;
+			string line;
 			try
 			{
 				fileIn = File.OpenRead(fullName);
@@ -461,12 +461,12 @@ namespace Agilent.TMFramework.Connectivity
 
 				// char.Parse throws unless its string is exactly one character, so both literals
 				// must stay single characters.
-				char char1 = char.Parse("©");
-				char char2 = char.Parse("�");
+				char copyrightSign = char.Parse("©");
+				char replacementChar = char.Parse("�");
 
-				while( (S = textIn.ReadLine()) != null) 
+				while( (line = textIn.ReadLine()) != null) 
 				{
-					string fixedLine = S.Replace(char2, char1);
+					string fixedLine = line.Replace(replacementChar, copyrightSign);
 					sbi.AppendLine(fixedLine);
 				}
 			}
@@ -567,12 +567,12 @@ namespace Agilent.TMFramework.Connectivity
                     // renaming the window's namespace breaks the lookup. Any exception in this
                     // block is logged, and the about box is then not shown at all.
                     string imageName = m_applicationWindow.GetType().Namespace + ".AboutBox.bmp";
-                    System.IO.Stream stream1 =
+                    System.IO.Stream imageStream =
                         m_applicationWindow.GetType().Module.Assembly.GetManifestResourceStream(imageName);
-                    Bitmap bmp1 = new Bitmap(stream1);
-                    stream1.Close();
+                    Bitmap bitmap = new Bitmap(imageStream);
+                    imageStream.Close();
 
-                    form.PictureBox.Image = bmp1;
+                    form.PictureBox.Image = bitmap;
 
                     form.VersionInfo = IoRegistry.IOLSVersionString;
                     form.ShowDialog(m_applicationWindow);

@@ -1258,11 +1258,11 @@ public class ApplicationWindow : System.Windows.Forms.Form
             	// VISA is installed. A count of 1 uses the singular template, and any higher count
             	// uses the plural one. For example, 3 installed gives the plural template
             	// formatted with 3.
-            	int number = AgtVisaCMBase.InstalledVisaCount;
-				if (number > 0)
+            	int installedVisaCount = AgtVisaCMBase.InstalledVisaCount;
+				if (installedVisaCount > 0)
 				{
 					string visa64Template = string.Empty;
-					if (number == 1)
+					if (installedVisaCount == 1)
 					{
 						visa64Template = ResMgr.GetString("Status_Visa64TemplateSingle");
 					}
@@ -1270,7 +1270,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
 					{
 						visa64Template = ResMgr.GetString("Status_Visa64Template");
 					}
-					visa64Status = string.Format(visa64Template, number);
+					visa64Status = string.Format(visa64Template, installedVisaCount);
 					tooltip.Append(visa64Status);
 				}
             }
@@ -1332,8 +1332,8 @@ public class ApplicationWindow : System.Windows.Forms.Form
         // The limits use the bounds of the screen that currently holds the window, not the primary
         // screen.
         Rectangle rect = Screen.FromControl(this).Bounds;
-        int panelHeight = rect.Height;
-        int panelWidth = rect.Width;
+        int screenHeight = rect.Height;
+        int screenWidth = rect.Width;
         // A minimized window reports a size and location that would not restore properly. They are
         // replaced with 800x600 at the origin.
         if (WindowState == FormWindowState.Minimized)
@@ -1349,19 +1349,19 @@ public class ApplicationWindow : System.Windows.Forms.Form
         {
             // A saved size that is tiny (100 or less) or larger than the current screen falls back
             // to 800x600. For example, a width of 2000 on a 1920-wide screen saves 800x600.
-            if (Size.Width <= 100 || Size.Height <= 100 || Size.Width > panelWidth || Size.Height > panelHeight)
+            if (Size.Width <= 100 || Size.Height <= 100 || Size.Width > screenWidth || Size.Height > screenHeight)
             {
                 windowWidth = "800";
                 windowHeight = "600";
             }
 
             // If the window lies outside the screen, move it back to the origin.
-            if (Location.X <= 0 || Location.X > (panelWidth - 100))
+            if (Location.X <= 0 || Location.X > (screenWidth - 100))
             {
                 windowX = "0";
             }
 
-            if (Location.Y <= 0 || Location.Y > (panelHeight - 100))
+            if (Location.Y <= 0 || Location.Y > (screenHeight - 100))
             {
                 windowY = "0";
             }
@@ -1388,7 +1388,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
         int guidePanelWidth = this.GuidePanelSize.Width;
         // Reset the setting to its default if the width is greater
         // than 3/4 of the screen
-        if (guidePanelWidth > ((panelWidth * 3) / 4))
+        if (guidePanelWidth > ((screenWidth * 3) / 4))
         {
             guidePanelWidth = 200;
         }
@@ -1398,7 +1398,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
         int guidePanelHeight = this.GuidePanelSize.Height;
         // Reset the setting to its default if the height is greater
         // than the screen
-        if (guidePanelHeight > (panelHeight))
+        if (guidePanelHeight > (screenHeight))
         {
             guidePanelHeight = 503;
         }
@@ -1408,7 +1408,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
         int mainPanelWidth = this.MainPanelSize.Width;
         // Reset the setting to its default if the width is greater
         // than 3/4 of the screen
-        if (mainPanelWidth > ((panelWidth * 3) / 4))
+        if (mainPanelWidth > ((screenWidth * 3) / 4))
         {
             mainPanelWidth = 587;
         }
@@ -1418,7 +1418,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
         int mainPanelHeight = this.MainPanelSize.Height;
         // Reset the setting to its default if the height is greater
         // than the screen
-        if (mainPanelHeight > (panelHeight))
+        if (mainPanelHeight > (screenHeight))
         {
             mainPanelHeight = 503;
         }

@@ -238,7 +238,7 @@ namespace Agilent.TMFramework.Connectivity
 			Change(() =>
 			{
 				element.Name = dialog.ElementName;
-				foreach (KeyValuePair<string, string> value in dialog.PropertyValues) element.Properties[value.Key] = value.Value;
+				foreach (KeyValuePair<string, string> property in dialog.PropertyValues) element.Properties[property.Key] = property.Value;
 			}, null);
 		}
 		public void DeleteInterface(IxTreeNode node)

@@ -47,7 +47,7 @@ namespace Agilent.TMFramework.Connectivity
 			get
 			{
 				Dictionary<string, string> values = new Dictionary<string, string>();
-				foreach (KeyValuePair<string, TextBox> value in m_values) values[value.Key] = value.Value.Text.Trim();
+				foreach (KeyValuePair<string, TextBox> entry in m_values) values[entry.Key] = entry.Value.Text.Trim();
 				return values;
 			}
 		}
