@@ -490,8 +490,7 @@ namespace Agilent.TMFramework.Connectivity
 				}
 			}
 
-			string installInfo = sbi.ToString();
-			return installInfo;
+			return sbi.ToString();
 		}
 
 		private void ShowApplicationAboutDialog()

@@ -277,8 +277,7 @@ namespace Agilent.TMFramework.Connectivity
             int testResult = TestForApplicationAlreadyRunning();
             if (testResult != 0)
             {
-                bool success = SetFocusToApplicationAlreadyRunning(applicationName);
-                if (success) return ApplicationStatus.ApplicationRunning;
+                if (SetFocusToApplicationAlreadyRunning(applicationName)) return ApplicationStatus.ApplicationRunning;
                 return ApplicationStatus.ApplicationRunningOtherProc;
             }
             return ApplicationStatus.AceLockFailed;

@@ -244,15 +244,13 @@ namespace Agilent.TMFramework.Connectivity
 				m_loggingOffRadioButton.Checked = true;
 			}
 
-			bool agent488Enable;
-
-			agent488Enable = IocUtility.Agilent488EnableState;
+			bool agilent488Enabled = IocUtility.Agilent488EnableState;
 
 			// The status text is rebuilt on every load from two resource strings separated by a
 			// blank line.
 			m_nicStatusLabel2.Text = ResMgr.GetString("Agt488Discussion1") + "\n\n" + ResMgr.GetString("Agt488Discussion2");
 
-			if (agent488Enable)
+			if (agilent488Enabled)
 			{
 				m_useNicCheckBox.Checked = true;
 			}

@@ -1217,8 +1217,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
             // Aliases are always editable and deletable. They are not checked for read-only or
             // PXI.
             m_toolbar.Buttons[(int)ToolbarButtonIndex.ChangeProperties].Enabled = true;    
-            bool iioReady = isIioAvailable;
-            m_toolbar.Buttons[(int)ToolbarButtonIndex.StartIio].Enabled = iioReady;
+            m_toolbar.Buttons[(int)ToolbarButtonIndex.StartIio].Enabled = isIioAvailable;
             m_toolbar.Buttons[(int)ToolbarButtonIndex.AddInterface].Enabled = true;
             m_toolbar.Buttons[(int)ToolbarButtonIndex.EditAlias].Enabled = true;
             m_toolbar.Buttons[(int)ToolbarButtonIndex.Delete].Enabled = true;
@@ -1250,9 +1249,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
             string visa64Status = string.Empty;
             string visa32Status = string.Empty;
             StringBuilder tooltip = new StringBuilder();
-            bool runningAs64Bit = IocUtility.IsRunning64Bit;
-
-            if (runningAs64Bit)
+            if (IocUtility.IsRunning64Bit)
             {
             	// The 64-bit part is added only when running as a 64-bit process and at least one
             	// VISA is installed. A count of 1 uses the singular template, and any higher count
