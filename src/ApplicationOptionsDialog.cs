@@ -155,14 +155,14 @@ namespace Agilent.TMFramework.Connectivity
 
 		private void m_optionDlgHelpButton_Click(object sender, System.EventArgs e)
 		{
-			string helpKeyword = "options dialog";
+			string helpKeyword = HelpConstants.ApplicationOptionsDialogHelpLink;
 
 			m_help.ShowHelp(this, HelpNavigator.KeywordIndex, helpKeyword);
 		}
 
 		private void ApplicationOptionsDialog_HelpRequested(object sender, HelpEventArgs hlpevent)
 		{
-			string helpKeyword = "options dialog";
+			string helpKeyword = HelpConstants.ApplicationOptionsDialogHelpLink;
 
 			m_help.ShowHelp(this, HelpNavigator.KeywordIndex, helpKeyword);
 

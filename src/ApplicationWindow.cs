@@ -2371,7 +2371,7 @@ public class ApplicationWindow : System.Windows.Forms.Form
     {
         // F1 anywhere in the window opens the keyword index at this entry. Marking the event
         // handled stops the request from going further up.
-        m_help.ShowHelp(this, HelpNavigator.KeywordIndex, "Explorer");
+        m_help.ShowHelp(this, HelpNavigator.KeywordIndex, HelpConstants.ApplicationWindowHelpLink);
         helpEvent.Handled = true;
     }
 
